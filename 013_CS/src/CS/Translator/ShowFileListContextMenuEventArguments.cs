@@ -1,0 +1,10 @@
+using System;
+using System.Drawing;
+
+namespace Agilent.MassSpectrometry.DataAnalysis
+{
+	public class ShowFileListContextMenuEventArguments : EventArgs
+	{
+		public Point location;
+	}
+}

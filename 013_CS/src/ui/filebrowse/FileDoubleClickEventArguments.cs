@@ -1,0 +1,9 @@
+using System;
+
+namespace Agilent.MassSpectrometry.DataAnalysis
+{
+    public class FileDoubleClickEventArguments : EventArgs
+    {
+        public string filePath;
+    }
+}

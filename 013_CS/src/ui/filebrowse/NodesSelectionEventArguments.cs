@@ -1,0 +1,9 @@
+using System;
+
+namespace Agilent.MassSpectrometry.DataAnalysis
+{
+    public class NodesSelectionEventArguments : EventArgs
+    {
+        public bool flag;
+    }
+}

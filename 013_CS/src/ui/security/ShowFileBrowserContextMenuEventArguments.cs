@@ -1,0 +1,10 @@
+using System;
+using System.Drawing;
+
+namespace Agilent.MassSpectrometry.DataAnalysis
+{
+    public class ShowFileBrowserContextMenuEventArguments : EventArgs
+    {
+        public Point location;
+    }
+}
