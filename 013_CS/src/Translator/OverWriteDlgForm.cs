@@ -25,17 +25,17 @@ namespace Agilent.MassSpectrometry.DataAnalysis
          //
          InitializeComponent();
 
-         this.m_LabelPromptText.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("lbl_OverwriteFile",true)
-									+ Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("char_SingleQuote",true)
+         this.m_LabelPromptText.Text = BaseUtilities.GetResourceString("lbl_OverwriteFile",true)
+									+ BaseUtilities.GetResourceString("char_SingleQuote",true)
 									+ fileName + 
-									Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("char_SingleQuote",true)
-									+ Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("char_QuestionMark",true);
+									BaseUtilities.GetResourceString("char_SingleQuote",true)
+									+ BaseUtilities.GetResourceString("char_QuestionMark",true);
 
-         this.m_ButtonYes.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("btn_Yes",true);
-         this.m_ButtonYesToAll.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("btn_YesToAll",true);
-         this.m_ButtonNo.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("btn_No",true);
-         this.m_ButtonNoToAll.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("btn_NoToAll",true);
-         this.Text = Agilent.MassSpectrometry.DataAnalysis.BaseUtilities.GetResourceString("title_FileReplace",true);
+         this.m_ButtonYes.Text = BaseUtilities.GetResourceString("btn_Yes",true);
+         this.m_ButtonYesToAll.Text = BaseUtilities.GetResourceString("btn_YesToAll",true);
+         this.m_ButtonNo.Text = BaseUtilities.GetResourceString("btn_No",true);
+         this.m_ButtonNoToAll.Text = BaseUtilities.GetResourceString("btn_NoToAll",true);
+         this.Text = BaseUtilities.GetResourceString("title_FileReplace",true);
 
          this.m_ButtonNo.Click += new EventHandler(this.m_NoButton_Click);
          this.m_ButtonYes.Click += new EventHandler(this.m_YesButton_Click);

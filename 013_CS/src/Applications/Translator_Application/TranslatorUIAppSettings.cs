@@ -219,7 +219,7 @@ using Agilent.MassSpectrometry.DataAnalysis;
                      fileFormatRootNode = m_AppSettings_DOM.SelectSingleNode(xpathQuery);
                      if (null != fileFormatRootNode)
                      {
-                         m_AppSettings_IONTRAP.LoadMzXmlTransAppSettings(fileFormatRootNode, out errMesg);
+                         m_AppSettings_IONTRAP.LoadIonTrapTransAppSettings(fileFormatRootNode, out errMesg);
                      }
                      else
                      {

@@ -135,7 +135,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             this.m_FileGrid.DisplayLayout.Bands[0].Columns[4].Hidden = true;
             this.m_FileGrid.DisplayLayout.Bands[0].Columns[6].Hidden = true;
 
-            this.m_FileGrid.DisplayLayout.Bands[0].Columns[0].Style = ColumnStyle.CheckBox;
+            this.m_FileGrid.DisplayLayout.Bands[0].Columns[0].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
             this.m_FileGrid.DisplayLayout.Bands[0].Columns[0].DefaultCellValue = DefaultableBoolean.True;
             this.m_FileGrid.DisplayLayout.Bands[0].Columns[0].LockedWidth = true;
             
@@ -580,7 +580,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 int milliseconds = 0;
 
                 //split the string to the relevant portions
-                string[] split = timeString.Split(System.IO.Path.VolumeSeparatorChar);
+                string[] split = timeString.Split(':');
                 hours = Convert.ToInt32(split[0], CultureInfo.CurrentUICulture);
                 if (split.Length == 4)
                 {

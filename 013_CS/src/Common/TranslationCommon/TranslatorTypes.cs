@@ -10,6 +10,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         CHEMSTATION = 1,
         MZXML = 2,
         IONTRAP = 3,
+        UNKNOWN = -1,
     }
 
     /// <summary>

@@ -297,7 +297,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     || drive.DriveType.Equals(DriveType.Network) || drive.DriveType.Equals(DriveType.Removable))
                 {
                     DirectoryInfo dirInfo = new DirectoryInfo(drive.Name);
-                    if (!drive.DriveType.Equals(DriveType.Fixed) || !dirInfo.Attributes.Equals(FileAttributes.Directory))
+                    if (!drive.DriveType.Equals(DriveType.Fixed) || !dirInfo.Attributes.Equals(FileAttributes.Directory) || drive.Name == Path.DirectorySeparatorChar.ToString())
                     {
                         string temporaryDriveName = drive.Name;
                         m_TreeWiffFiles.Nodes.Add(temporaryDriveName.Substring(0, temporaryDriveName.Length - 1));
@@ -514,7 +514,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
             while (startIndex != path.Length)
             {
-                while (path[endIndex] != '\\' && endIndex != (path.Length - 1))
+                while (path[endIndex] != Path.DirectorySeparatorChar && endIndex != (path.Length - 1))
                     endIndex++;
 
                 string folderName = path.Substring(startIndex, endIndex - startIndex);

@@ -119,6 +119,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 /// set translate non MS value
                 xTransNodeMs.InnerText = Convert.ToString(TranslateNonMs, System.Globalization.CultureInfo.InvariantCulture);
             }
+            XmlNode xInPlaceNode = xNodeRoot.SelectSingleNode(rootNodePath + "/" + NODE_TRANSLATEINPLACE) ?? xNodeRoot.AppendChild(appSettingsDOM.CreateElement(NODE_TRANSLATEINPLACE));
+            xInPlaceNode.InnerText = Convert.ToString(TranslateInPlace, System.Globalization.CultureInfo.InvariantCulture);
         }//End of Save Function
         #endregion Save Function
         #endregion public Functions
