@@ -4,8 +4,8 @@ namespace Agilent.MSAcquisition.CustomizeFolder
     {
         public const int DEFAULDT_ICON_INDEX = 0;
 
-        public const string ACQDATA_FOLDER = "\\AcqData";
-        public const string DESKTOP_INI_FILE = "\\desktop.ini";
-        public const string MASSHUNTERDATAFILE_ICON = "\\system32\\tallalorMassHunter.ico";
+        public static readonly string ACQDATA_FOLDER = "\\AcqData".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        public static readonly string DESKTOP_INI_FILE = "\\desktop.ini".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        public static readonly string MASSHUNTERDATAFILE_ICON = "\\system32\\tallalorMassHunter.ico".Replace('\\', System.IO.Path.DirectorySeparatorChar);
     }
 }

@@ -23,6 +23,17 @@ namespace Agilent.MassSpectrometry.Acquisition
         private string m_ChromFile;
         bool m_bSignalDirExists;
 
+        /// <summary>Types of the signals stored in the chromatogram directory (.cd)</summary>
+        internal static readonly SignalTypes SignalType = new SignalTypes();
+
+        internal sealed class SignalTypes
+        {
+            /// <summary>A detector signal (chromatogram type Signal)</summary>
+            public readonly int SignalType = SharedMSConstants.ChromType_Signal;
+            /// <summary>An instrument curve (chromatogram type InstrumentParameter)</summary>
+            public readonly int ChromatogramType = SharedMSConstants.ChromType_InstrumentParameter;
+        }
+
         public SignalDirectory(string AcqDataDir)
         {
             MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TR_SET_MODULE(TRACEKEY_LCDATAWRITER);

@@ -32,9 +32,9 @@ namespace Agilent.MassSpectrometry.Acquisition
         {
             TraceMe.Entry(1, "HelperFunctions::AppendDoubleBackSlash");
 
-            if (!DirName.EndsWith("\\"))
+            if (!DirName.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                DirName += "\\";
+                DirName += System.IO.Path.DirectorySeparatorChar;
             }
             TraceMe.TracePrint(1, "", "Dir Name:- " + DirName);
 

@@ -338,7 +338,7 @@ namespace Agilent.MassSpectrometry.Acquisition
         /// </exception>
         private void OpenDevicesXmlFile()
         {
-            string devicesPath = m_AcqDataPath + "\\Devices.xml";
+            string devicesPath = Path.Combine(m_AcqDataPath, "Devices.xml");
             try
             {
 
@@ -356,7 +356,7 @@ namespace Agilent.MassSpectrometry.Acquisition
                         TraceMe.TracePrint(1, "", "DevicexXML does not exist");
                         XmlDocument tempSigDoc = new XmlDocument();
                         tempSigDoc.XmlResolver = null;
-                        tempSigDoc.Load(m_SchemasDefaultDir + "\\devices_example.xml");
+                        tempSigDoc.Load(Path.Combine(m_SchemasDefaultDir, "Devices_Example.xml"));
                         m_ExampleDeviceNode = tempSigDoc.SelectSingleNode("//Devices//Device");
                         m_DevicesCount = 0;
 
@@ -377,7 +377,7 @@ namespace Agilent.MassSpectrometry.Acquisition
                         {
                             XmlDocument tempSigDoc = new XmlDocument();
                             tempSigDoc.XmlResolver = null;
-                            tempSigDoc.Load(m_SchemasDefaultDir + "\\devices_example.xml");
+                            tempSigDoc.Load(Path.Combine(m_SchemasDefaultDir, "Devices_Example.xml"));
                             m_ExampleDeviceNode = tempSigDoc.SelectSingleNode("//Devices//Device");
                         }
                     }
