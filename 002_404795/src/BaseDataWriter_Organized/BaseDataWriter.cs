@@ -1367,6 +1367,62 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
         }
 
         /// <summary>
+        /// Writes the sample information into AcqData/sample_info.xml through the sample information writer.
+        /// </summary>
+        /// <param name="sampleInfo">The sample information, null if there is none</param>
+        public void WriteSample(Sample sampleInfo) {
+            if (m_CurrentStep < BEGINSTORIGNDATA || m_CurrentStep >= ENDSTORINGDATA) {
+                throw new InvalidOperationException();
+            }
+            if (sampleInfo == null) {
+                return;
+            }
+            sampleInfo.Validate();
+
+            string[] systemNames = { "Sample ID", "Sample Name", "Rack Code", "Rack Position", "Plate Code", "Plate Position",
+                "Sample Position", "Method", "Override DA Method", "Data File", "Sample Type", "Balance Override",
+                "Inj Vol (\u00b5l)", "Equilib Time (min)", "Dilution", "Wt/Vol", "Comment", "Barcode", "Level Name",
+                "AcqTime", "SampleLockedRunMode", "RunCompletedFlag", "OperatorName", "InstrumentName" };
+            string[] dataValues = { sampleInfo.SampleId, sampleInfo.SampleName, sampleInfo.RackCode, sampleInfo.RackPosition,
+                sampleInfo.PlateCode, sampleInfo.PlatePosition, sampleInfo.SamplePosition, sampleInfo.AcqMethodNamePath,
+                sampleInfo.DaMethodNamePath, sampleInfo.DataFileNamePath, sampleInfo.SampleType, sampleInfo.BalanceType,
+                sampleInfo.InjectionVolume.ToString(CultureInfo.InvariantCulture), sampleInfo.EquilibrationTime.ToString(CultureInfo.InvariantCulture),
+                sampleInfo.DilutionFactor.ToString(CultureInfo.InvariantCulture), sampleInfo.WeightToVolume.ToString(CultureInfo.InvariantCulture),
+                sampleInfo.Comments, sampleInfo.BarCode, sampleInfo.CalibLevelName,
+                sampleInfo.AcqTime.ToString("s", CultureInfo.InvariantCulture), sampleInfo.LockedMode.ToString(CultureInfo.InvariantCulture),
+                sampleInfo.SampleCompletedStatus.ToString(CultureInfo.InvariantCulture), sampleInfo.UserName, m_InstrumentName };
+            int[] dataTypes = new int[systemNames.Length];
+            for (int i = 0; i < dataTypes.Length; i++) {
+                dataTypes[i] = (int)VarEnum.VT_BSTR;
+            }
+            dataTypes[12] = dataTypes[13] = dataTypes[14] = dataTypes[15] = (int)VarEnum.VT_R8;
+            dataTypes[19] = (int)VarEnum.VT_DATE;
+            dataTypes[20] = dataTypes[21] = (int)VarEnum.VT_BOOL;
+
+            // Custom attributes follow the standard fields, named by their system name prefix.
+            List<string> names = new List<string>(systemNames);
+            List<string> displayNames = new List<string>(new string[systemNames.Length]);
+            List<string> values = new List<string>(dataValues);
+            List<int> types = new List<int>(dataTypes);
+            if (sampleInfo.CustomAttributes != null) {
+                foreach (SampleCustomAttribute attribute in sampleInfo.CustomAttributes) {
+                    names.Add(attribute.SystemNamePrefix + attribute.AttributeName);
+                    displayNames.Add(attribute.AttributeName);
+                    values.Add(attribute.AttributeValue);
+                    types.Add((int)VarEnum.VT_BSTR);
+                }
+            }
+            string[] arrNames = names.ToArray();
+            string[] arrDisplayNames = displayNames.ToArray();
+            string[] arrValues = values.ToArray();
+            int[] arrTypes = types.ToArray();
+            string[] arrUnits = null;
+
+            global::Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoWriter sampleWriter = new global::Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
+            sampleWriter.SaveSampleInfo(m_DataFilePathName, "AcqData", ref arrNames, ref arrDisplayNames, ref arrValues, ref arrTypes, ref arrUnits);
+        }
+
+        /// <summary>
         /// Use this function to start writing a Non-MS device
         /// with the LCDataWriter class.
         /// </summary>
@@ -2681,11 +2737,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
             try {
                 XmlNode tempCopy = node.Clone();
                 node.RemoveAll();
-                foreach (XmlAttribute attrib in tempCopy.Attributes) {
-                    node.Attributes.Append(attrib);
-                    if (tempCopy.Attributes.Count == 0) {
-                        break;
-                    }
+                while (tempCopy.Attributes.Count > 0) {
+                    node.Attributes.Append(tempCopy.Attributes[0]);
                 }
             }
             catch (System.Exception) {

@@ -30,7 +30,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             get { return m_XValue; }
             set
                 {
-                if (m_XValue < 0.0)
+                if (value < 0.0)
                     {
                     throw new ArgumentException(BaseUtilities.GetResourceString("InvalidXValue", true));
                     }
