@@ -14,6 +14,16 @@ using ErrorResources;
 
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
+    // profile translation
+    [Flags]
+    public enum ProfileTranslationMode
+    {
+        Unspecified = 0,
+        ProfileOnly = 1,
+        OnlyPeak = 2,
+        ProfileAndPeak = 4
+    };
+
     class WiffReadWrapper : DisposableBase
     {
         // Device Types
@@ -79,16 +89,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
         private string m_wiffFileName = String.Empty;
         private int m_CurrentExpt = -1;
-
-        // profile translation
-        [Flags]
-        internal enum ProfileTranslationMode
-        {
-            Unspecified = 0,
-            ProfileOnly = 1,
-            OnlyPeak = 2,
-            ProfileAndPeak = 4
-        };
 
         ProfileTranslationMode m_ProfileTranslationMode;
         private bool m_TranslateInProfileFormat;
@@ -238,7 +238,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 throw new System.IO.FileLoadException(e.Message);
             }
 
-            m_wiffFileName = wiffFileName.ToLower(CultureInfo.InvariantCulture);
+            m_wiffFileName = wiffFileName;
             m_Outputfilename = outputfilename;
             m_exeption = null;
             m_CurrentSample = sampleIndex; // set the current sample index that we are going to work with
