@@ -5,7 +5,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 {
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class IonTrapToArcher : ITranslateDataFile, IInterruptAlgorithm
+    public partial class IonTrapToArcher : ITranslateDataFile, IInterruptAlgorithm
     {
         private CancelIndicator m_CancelIndicator;
         public IonTrapToArcher()
