@@ -175,7 +175,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				return m_IsDataFileLoaded? m_FileHeader.CommonHeader.BarCode:
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		public string SampleName
@@ -183,7 +183,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				return m_IsDataFileLoaded? m_FileHeader.CommonHeader.SampleName:
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		public string OperatorName
@@ -191,7 +191,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				return  m_IsDataFileLoaded? m_FileHeader.CommonHeader.Operator:
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		public string SamplePosition
@@ -200,7 +200,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			{
 				return  m_IsDataFileLoaded? 
 					m_FileHeader.CommonHeader.AlsBottle.ToString(CultureInfo.CurrentUICulture):
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		public System.DateTime AcquisitionTime
@@ -208,7 +208,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				if( m_IsDataFileLoaded == false)
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 				DateTime result;
 				try
 				{
@@ -227,7 +227,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			{
 				return	m_IsDataFileLoaded? 
 					m_FileHeader.CommonHeader.InstModel:
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		public string AcquisitionMethod
@@ -235,7 +235,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				if (m_IsDataFileLoaded==false)
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 				return  m_FileHeader.CommonHeader.MethodFile;
 			}
 		}
@@ -245,7 +245,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			{
 				return m_IsDataFileLoaded? 
 					m_FileHeader.MiscInfo:
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			}
 		}
 		#endregion
@@ -258,7 +258,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 			get
 			{
 				if (m_IsDataFileLoaded==false) 
-					throw new System.InvalidOperationException(Resource.FileNotLoaded);
+					throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 				return m_NumOfSpectra;
 			} 
 		}
@@ -270,7 +270,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public int GetSpecSize(int spectrum)
 		{
 			if (m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			return m_Spectra[spectrum].SpecSize;
 		} 
 		/// <summary>
@@ -282,7 +282,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public double GetSpecTime(int spectrum)
 		{
 			if (m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			return m_SpectraRTValues[spectrum];
 		}
 		/// <summary>
@@ -430,7 +430,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public double[] GetSpectrum(int spectrum)
 		{
 			if( m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			return m_Spectra[spectrum].SpecData ;
 		}
 		/// <summary>
@@ -443,7 +443,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public double ReadAPoint(int spectrum, int point)
 		{
 			if( m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			return m_Spectra[spectrum].SpecData[point] ;
 		}
 		/// <summary>
@@ -456,7 +456,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public double GetWaveLength(int spectrum, int point)
 		{
 			if( m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			return m_Spectra[spectrum].GetWL(point) ;
 		}
 		/// <summary>
@@ -468,7 +468,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 		public int GetSpecWLs(int spectrum, out double[] arrWavelengths)
 		{
 			if( m_IsDataFileLoaded==false) 
-				throw new System.InvalidOperationException(Resource.FileNotLoaded);
+				throw new System.InvalidOperationException(ChemstationLCDataReader.Resource.FileNotLoaded);
 			try
 			{
 				SingleLCDataSpectrum currentSpectrum =m_Spectra[spectrum] ;
