@@ -8,7 +8,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     using System.Text;
     using System.Xml;
     using Agilent.ChemStation.Util.DopFacade;
-    using ChemstationReader;
+    using static ChemstationReader;
 
     /// <summary>
     /// Reader class for reg files which is required for historic ms and all lc instruments

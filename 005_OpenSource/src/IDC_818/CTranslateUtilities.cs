@@ -907,6 +907,70 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
 
         /// <summary>
+        /// Check the X and Y arrays of a curve and normalize them: one point per distinct X value (its
+        /// first Y, or the average of its Y values) and evenly spaced X values (Y interpolated linearly)
+        /// </summary>
+        /// <param name="xArray">X values, ascending</param>
+        /// <param name="yArray">Y values</param>
+        /// <param name="operation">What to keep of the Y values of a repeated X value</param>
+        /// <returns>False when the arrays do not hold a curve of at least two distinct ascending X values</returns>
+        public static bool CheckAndNormalizeXYDataArray<T>(ref T[] xArray, ref T[] yArray, Operate operation)
+        {
+            if (xArray == null || yArray == null || xArray.Length != yArray.Length || xArray.Length < 2)
+            {
+                return false;
+            }
+            List<double> x = new List<double>();
+            List<double> y = new List<double>();
+            int repeats = 1;
+            for (int i = 0; i < xArray.Length; i++)
+            {
+                double xValue = Convert.ToDouble(xArray[i], CultureInfo.InvariantCulture);
+                double yValue = Convert.ToDouble(yArray[i], CultureInfo.InvariantCulture);
+                if (x.Count > 0 && xValue < x[x.Count - 1])
+                {
+                    return false;
+                }
+                if (x.Count > 0 && xValue == x[x.Count - 1])
+                {
+                    if (operation == Operate.GetDistinctXandAvgY)
+                    {
+                        y[y.Count - 1] = (y[y.Count - 1] * repeats + yValue) / (repeats + 1);
+                        repeats++;
+                    }
+                    continue;
+                }
+                x.Add(xValue);
+                y.Add(yValue);
+                repeats = 1;
+            }
+            int count = x.Count;
+            if (count < 2)
+            {
+                return false;
+            }
+
+            double delta = (x[count - 1] - x[0]) / (count - 1);
+            T[] normalizedX = new T[count];
+            T[] normalizedY = new T[count];
+            int k = 0;
+            for (int i = 0; i < count; i++)
+            {
+                double xValue = x[0] + i * delta;
+                while (k < count - 2 && x[k + 1] < xValue)
+                {
+                    k++;
+                }
+                double yValue = y[k] + (y[k + 1] - y[k]) * (xValue - x[k]) / (x[k + 1] - x[k]);
+                normalizedX[i] = (T)Convert.ChangeType(xValue, typeof(T), CultureInfo.InvariantCulture);
+                normalizedY[i] = (T)Convert.ChangeType(yValue, typeof(T), CultureInfo.InvariantCulture);
+            }
+            xArray = normalizedX;
+            yArray = normalizedY;
+            return true;
+        }
+
+        /// <summary>
         /// Determine which plate number this position # is
         /// </summary>
         private static int PlatePosGetPlateNum(int nPlatePosNumber)

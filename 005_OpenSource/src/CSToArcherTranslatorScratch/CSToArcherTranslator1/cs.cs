@@ -66,6 +66,14 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
         ErrorInvalidFile,
         [MessageType(UserMessageType.Error)]
         ErrorCriticalInformationMissing,
+        [MessageType(UserMessageType.Error)]
+        NoValidMSChemstationAcqfile,
+        [MessageType(UserMessageType.Error)]
+        NoValidChemstationAcqfile,
+        [MessageType(UserMessageType.Error)]
+        CSToArch_ErrorInReadingNonMsData,
+        [MessageType(UserMessageType.Error)]
+        CSToArch_ErrorInWritingSampleParameters,
     }
     #endregion
 }

@@ -136,7 +136,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.XmlResolver = null;
-                xmlDocument.Load(Path.Combine(strHomeDir, @"bin\translation_config.xml"));
+                xmlDocument.Load(Path.Combine(strHomeDir, "bin", "translation_config.xml"));
 
                 ChemStationDataReader = new ChemstationReader();            
                 ChemStationDataReader.Initialize(strChemstationDotDPath, OutputFullPath);
@@ -749,13 +749,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             strFileNamesMSSignals = new List<string>();
             strFileNamesLCSignals = new List<string>();
             
-            string[] fileNames  = System.IO.Directory.GetFiles(thisDotD, "*.ms");
+            string[] fileNames  = Array.FindAll(Directory.GetFiles(thisDotD), f => Path.GetExtension(f).Equals(".ms", StringComparison.OrdinalIgnoreCase));
             strFileNamesMSSignals.AddRange(fileNames);
             
-            fileNames = System.IO.Directory.GetFiles(thisDotD, "*.ch");
+            fileNames = Array.FindAll(Directory.GetFiles(thisDotD), f => Path.GetExtension(f).Equals(".ch", StringComparison.OrdinalIgnoreCase));
             strFileNamesLCSignals.AddRange(fileNames);
             // uv files - modified to read UV files too 
-            fileNames = System.IO.Directory.GetFiles(thisDotD, "*.uv");
+            fileNames = Array.FindAll(Directory.GetFiles(thisDotD), f => Path.GetExtension(f).Equals(".uv", StringComparison.OrdinalIgnoreCase));
             strFileNamesLCSignals.AddRange(fileNames);
             fileNames = null;
                       

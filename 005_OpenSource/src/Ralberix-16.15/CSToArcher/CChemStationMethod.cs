@@ -573,7 +573,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         // *************************************
         // Copy all Required XML files from the working bin directory to MS Method Directory
         // *************************************
-        string strSourceFilePathName = Path.Combine(strWorkingDir, "bin\\msquad.xsd");
+        string strSourceFilePathName = Path.Combine(strWorkingDir, "bin", "msquad.xsd");
         string strDestFilePathName = Path.Combine(strMethodDirectory, "msquad.xsd");
         
         try
@@ -586,7 +586,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
            throw;
         }
 
-        strSourceFilePathName = Path.Combine(strWorkingDir, "bin\\qacqmethod.xsd");
+        strSourceFilePathName = Path.Combine(strWorkingDir, "bin", "qacqmethod.xsd");
         strDestFilePathName = Path.Combine(strMethodDirectory, "qacqmethod.xsd");
         
         try
@@ -599,7 +599,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
            throw;
         }
 
-        strSourceFilePathName = Path.Combine(strWorkingDir, "bin\\msgeneral.xsd");
+        strSourceFilePathName = Path.Combine(strWorkingDir, "bin", "msgeneral.xsd");
         strDestFilePathName = Path.Combine(strMethodDirectory, "msgeneral.xsd");
         
         try
@@ -612,7 +612,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
            throw;
         }
 
-        strSourceFilePathName = Path.Combine(strWorkingDir, "bin\\qacqmeth.xsd");
+        strSourceFilePathName = Path.Combine(strWorkingDir, "bin", "qacqmeth.xsd");
         strDestFilePathName = Path.Combine(strMethodDirectory, "qacqmeth.xsd");
         
         try
@@ -625,7 +625,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
            throw;
         }
 
-        strSourceFilePathName = Path.Combine(strWorkingDir, "bin\\qacqmethod.xml");
+        strSourceFilePathName = Path.Combine(strWorkingDir, "bin", "qacqmethod.xml");
         strDestFilePathName = Path.Combine(strMethodDirectory, "qacqmethod.xml");
         
         try
