@@ -3,6 +3,10 @@ using System.IO;
 using System.Globalization;
 using System.Runtime.InteropServices;
 
+namespace Agilent.MassSpectrometry.MSDChemIO
+{
+}
+
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
     /// <summary>
