@@ -72,7 +72,17 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class EmptyRowSettings
     {
-        public bool ShowEmptyRows { get; set; }
+        private readonly UltraGrid m_Grid;
+
+        internal EmptyRowSettings(UltraGrid grid) { m_Grid = grid; }
+
+        /// <summary>True shows the empty part of the grid as empty rows (in the window colour).</summary>
+        public bool ShowEmptyRows
+        {
+            get { return m_Grid.BackgroundColor == SystemColors.Window; }
+            set { m_Grid.BackgroundColor = value ? SystemColors.Window : SystemColors.AppWorkspace; }
+        }
+
         public EmptyRowStyle Style { get; set; }
     }
 
@@ -121,12 +131,13 @@ namespace Infragistics.Win.UltraWinGrid
         private readonly UltraGrid m_Grid;
         private readonly List<UltraGridBand> m_Bands = new List<UltraGridBand>();
         private readonly UltraGridOverride m_Override;
-        private readonly EmptyRowSettings m_EmptyRowSettings = new EmptyRowSettings();
+        private readonly EmptyRowSettings m_EmptyRowSettings;
 
         internal UltraGridLayout(UltraGrid grid)
         {
             m_Grid = grid;
             m_Override = new UltraGridOverride(grid);
+            m_EmptyRowSettings = new EmptyRowSettings(grid);
         }
 
         public AutoFitStyle AutoFitStyle { get; set; }

@@ -232,8 +232,8 @@ namespace Infragistics.Win.UltraWinToolbars
                         ToolBase tool = m_Tools.Find(t => t.Key == instance.Key);
                         strip.Items.Add((tool ?? instance).CreateItem());
                     }
+                    area.Height += strip.PreferredSize.Height;
                     area.Controls.Add(strip);
-                    area.Height += strip.Height;
                 }
             }
         }
