@@ -137,7 +137,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 {
                     string temporaryFolderName = tempStr;
 
-                    if (!Directory.Exists(temporaryFolderName))
+                    if (!Directory.Exists(temporaryFolderName + Path.DirectorySeparatorChar))
                     {
                         m_GeneralNodesList.Add(temporaryFolderName);
                     }
@@ -963,7 +963,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         // Checks if a node's value exists actually on the disk
         private bool IsNodeExists(UltraTreeNode node)
         {
-            if (!Directory.Exists(node.Key))
+            if (!Directory.Exists(node.Key + Path.DirectorySeparatorChar))
             {
                 if (File.Exists(node.Key))
                 {
