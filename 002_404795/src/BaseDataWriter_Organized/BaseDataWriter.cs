@@ -1401,7 +1401,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
 
             // Custom attributes follow the standard fields, named by their system name prefix.
             List<string> names = new List<string>(systemNames);
-            List<string> displayNames = new List<string>(new string[systemNames.Length]);
+            List<string> displayNames = new List<string>(systemNames);
             List<string> values = new List<string>(dataValues);
             List<int> types = new List<int>(dataTypes);
             if (sampleInfo.CustomAttributes != null) {

@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Xml;
+using Agilent.MassSpectrometry.DataAnalysis;
+using Xunit;
+
+namespace DataAnalysis.Tests
+{
+    /// <summary>
+    /// 002 BaseDataWriter: writes an MS data file (.d/AcqData) from CreateDataFile to EndStoringData.
+    /// </summary>
+    public class MSDataWriterTests : IDisposable
+    {
+        private const int PROFILE_FORMAT = 1;
+        private const int PEAK_FORMAT = 2;
+
+        private readonly string m_TempDir = Path.Combine(Path.GetTempPath(), "msdatawriter_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_SchemaFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestData", "MSScan.xsd");
+
+        public MSDataWriterTests()
+        {
+            Directory.CreateDirectory(m_TempDir);
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            Environment.SetEnvironmentVariable("SystemRoot", AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+        }
+
+        public void Dispose()
+        {
+            foreach (string file in Directory.GetFiles(m_TempDir, "*", SearchOption.AllDirectories))
+            {
+                File.SetAttributes(file, FileAttributes.Normal);
+            }
+            Directory.Delete(m_TempDir, true);
+        }
+
+        private static ScanHeader NewScanHeader()
+        {
+            ScanHeader scanHeader = new ScanHeader();
+            scanHeader.DeviceType = DeviceType.SingleQuadrupole;
+            scanHeader.NumOfSpectraPerScan = 2;
+
+            SpectrumFormat profile = new SpectrumFormat();
+            profile.FormatId = PROFILE_FORMAT;
+            profile.MSStorageMode = MSStorageMode.ProfileSpectrum;
+            profile.CompressionScheme = CompressionScheme.NoCompression;
+            profile.XSamplingType = XSamplingType.Stepped;
+            profile.AddElement(new PointValueFormat { Type = DataValueType.MZ, DataType = DataFileValueDataType.DFI64BitReal, StorageScheme = PointValueStorageScheme.StartPlusIncrement });
+            profile.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitInteger, StorageScheme = PointValueStorageScheme.Series });
+            scanHeader.AddElement(profile);
+
+            SpectrumFormat peak = new SpectrumFormat();
+            peak.FormatId = PEAK_FORMAT;
+            peak.MSStorageMode = MSStorageMode.PeakDetectedSpectrum;
+            peak.CompressionScheme = CompressionScheme.None;
+            peak.XSamplingType = XSamplingType.Irregular;
+            peak.AddElement(new PointValueFormat { Type = DataValueType.MZ, DataType = DataFileValueDataType.DFI64BitReal, StorageScheme = PointValueStorageScheme.Series });
+            peak.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitReal, StorageScheme = PointValueStorageScheme.Series });
+            scanHeader.AddElement(peak);
+            return scanHeader;
+        }
+
+        private static void NewScan(int scanId, double scanTime, out BinaryFileInfo fileInfo, out ScanDetails scanRecord)
+        {
+            fileInfo = new BinaryFileInfo();
+            fileInfo.SetScanData(PROFILE_FORMAT, DataValueType.MZ, new double[] { 100.0, 100.5, 101.0, 101.5 });
+            fileInfo.SetScanData(PROFILE_FORMAT, DataValueType.Intensity, new int[] { 10 * scanId, 20, 30, 40 });
+            fileInfo.SetScanData(PEAK_FORMAT, DataValueType.MZ, new double[] { 150.25 + scanId, 300.5 });
+            fileInfo.SetScanData(PEAK_FORMAT, DataValueType.Intensity, new float[] { 1000f * scanId, 500f });
+
+            scanRecord = new ScanDetails();
+            scanRecord.ScanID = scanId;
+            scanRecord.TimeSegmentID = 1;
+            scanRecord.ScanTime = scanTime;
+            scanRecord.CycleNumber = scanId;
+            scanRecord.AddElement(new SpectrumParams { SpectrumFormatId = PROFILE_FORMAT, MinX = 100.0, MaxX = 101.5 });
+            scanRecord.AddElement(new SpectrumParams { SpectrumFormatId = PEAK_FORMAT, MinX = 150.25 + scanId, MaxX = 300.5 });
+        }
+
+        [Fact]
+        public void WriteMSDataFile_WritesAcqDataThatReadsBack()
+        {
+            string dataFile = Path.Combine(m_TempDir, "x.d");
+            BaseDataWriter writer = new BaseDataWriter();
+            writer.GenerateChecksum = true;
+            writer.GenerateIconFile = true;
+
+            writer.CreateDataFile(dataFile, m_SchemaFile, true);
+            writer.BeginStoringData(new Contents { AcquiredTime = new DateTime(2026, 12, 10, 8, 30, 0), InstrumentName = "Instrument 1" });
+            writer.WriteScanHeader(NewScanHeader());
+
+            MSTimeSegments timeSegments = new MSTimeSegments();
+            timeSegments.TimeSegments = new Timesegment[] { new Timesegment { TimeSegmentID = 1, Starttime = 0.5, Endtime = 2.25, NumberOfScans = 2 } };
+            writer.WriteTimeSegments(timeSegments);
+            DefaultCalibCoeff calibration = new DefaultCalibCoeff { A = 0.5, To = 1.5, MinFlightTime = 1, MaxFlightTime = 2, PolynomialCoeff = new double[] { 0.1, 0.2, 0.3 } };
+            Assert.Equal(1, writer.WriteDefaultCalibration(calibration));
+            writer.WriteActualDefinitions(new MSActualDef[] {
+                new MSActualDef { ActualType = ActualType.ScanActual, ActualId = 1, DataType = DataFileValueDataType.DFI64BitReal, DisplayName = "Gas Temp", Category = "Source", Unit = "C" },
+                new MSActualDef { ActualType = ActualType.PeriodicActual, ActualId = 2, DataType = DataFileValueDataType.DFI32BitReal, DisplayName = "Vacuum", Category = "Pump", Unit = "Torr" } });
+
+            writer.BeginWritingData(new Device { DeviceName = "MSD", ModelName = "G1956B", SerialNumber = "S1", DeviceType = DeviceType.SingleQuadrupole, StoredDataType = StoredDataType.MassSpectra });
+            BinaryFileInfo scan1, scan2;
+            ScanDetails record1, record2;
+            NewScan(1, 0.5, out scan1, out record1);
+            NewScan(2, 2.25, out scan2, out record2);
+            writer.WriteData(new BinaryFileInfo[] { scan1, scan2 }, new ScanDetails[] { record1, record2 });
+            writer.EndWritingData();
+            Sample sample = new Sample();
+            sample.SetValidDefaultSampleInfo();
+            sample.SampleName = "Sample A";
+            writer.WriteSample(sample);
+            writer.EndStoringData();
+
+            string acqData = Path.Combine(dataFile, "AcqData");
+            foreach (string name in new[] { "MSScan.bin", "MSProfile.bin", "MSPeak.bin", "MSScan.xsd", "Contents.xml", "MSTS.xml", "Devices.xml",
+                                            "DefaultMassCal.xml", "MSActualDefs.xml", "sample_info.xml", "Checksum.xml" })
+            {
+                Assert.True(File.Exists(Path.Combine(acqData, name)), name);
+            }
+
+            // MSScan.bin: header of 8 ints, the two formats (5 ints + 2 point values of 24 bytes each), then 2 records.
+            byte[] scanBin = File.ReadAllBytes(Path.Combine(acqData, "MSScan.bin"));
+            int recordOffset = BitConverter.ToInt32(scanBin, 28);
+            Assert.Equal(32 + 2 * (20 + 2 * 24), recordOffset);
+            const int recordLength = 52 + 8 + 2 * 56;
+            Assert.Equal(2, (scanBin.Length - recordOffset) / recordLength);
+            Assert.Equal(0, (scanBin.Length - recordOffset) % recordLength);
+
+            // Second record: ScanID, ScanTime, then its peak spectrum (second SpectrumParams) points into MSPeak.bin.
+            int record = recordOffset + recordLength;
+            Assert.Equal(2, BitConverter.ToInt32(scanBin, record));
+            Assert.Equal(2.25, BitConverter.ToDouble(scanBin, record + 12));
+            int peakParams = record + 60 + 56;
+            Assert.Equal(PEAK_FORMAT, BitConverter.ToInt32(scanBin, peakParams));
+            long peakOffset = BitConverter.ToInt64(scanBin, peakParams + 4);
+            Assert.Equal(2 * 8 + 2 * 4, BitConverter.ToInt32(scanBin, peakParams + 12));
+            Assert.Equal(2, BitConverter.ToInt32(scanBin, peakParams + 16));
+            byte[] peakBin = File.ReadAllBytes(Path.Combine(acqData, "MSPeak.bin"));
+            Assert.Equal(152.25, BitConverter.ToDouble(peakBin, (int)peakOffset));
+            Assert.Equal(2000f, BitConverter.ToSingle(peakBin, (int)peakOffset + 16));
+
+            // First record's profile: X stored as start and increment, then the 4 intensities.
+            int profileParams = recordOffset + 60;
+            long profileOffset = BitConverter.ToInt64(scanBin, profileParams + 4);
+            Assert.Equal(4, BitConverter.ToInt32(scanBin, profileParams + 16));
+            byte[] profileBin = File.ReadAllBytes(Path.Combine(acqData, "MSProfile.bin"));
+            Assert.Equal(100.0, BitConverter.ToDouble(profileBin, (int)profileOffset));
+            Assert.Equal(0.5, BitConverter.ToDouble(profileBin, (int)profileOffset + 8));
+            Assert.Equal(10, BitConverter.ToInt32(profileBin, (int)profileOffset + 16));
+
+            XmlDocument msts = new XmlDocument();
+            msts.Load(Path.Combine(acqData, "MSTS.xml"));
+            Assert.Equal("0.5", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/StartTime").InnerText);
+            Assert.Equal("2.25", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/EndTime").InnerText);
+            Assert.Equal("2", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/NumOfScans").InnerText);
+
+            XmlDocument contents = new XmlDocument();
+            contents.Load(Path.Combine(acqData, "Contents.xml"));
+            Assert.Equal("2", contents.SelectSingleNode("//AcqStatus").InnerText);
+            Assert.Equal("Instrument 1", contents.SelectSingleNode("//InstrumentName").InnerText);
+
+            XmlDocument devices = new XmlDocument();
+            devices.Load(Path.Combine(acqData, "Devices.xml"));
+            Assert.Equal("G1956B", devices.SelectSingleNode("//Device[@DeviceID='1']/ModelNumber").InnerText);
+
+            XmlDocument actuals = new XmlDocument();
+            actuals.Load(Path.Combine(acqData, "MSActualDefs.xml"));
+            Assert.Equal("Gas Temp", actuals.SelectSingleNode("//Actuals[@Type='1']/Actual[@ActualID='1']/DisplayName").InnerText);
+            Assert.Equal("Vacuum", actuals.SelectSingleNode("//Actuals[@Type='0']/Actual[@ActualID='2']/DisplayName").InnerText);
+
+            XmlDocument calibration2 = new XmlDocument();
+            calibration2.Load(Path.Combine(acqData, "DefaultMassCal.xml"));
+            Assert.Equal(5, calibration2.SelectNodes("//DefaultCalibration[@DefaultCalibrationID='1']/Step[@Number='2']/Values/Value").Count);
+
+            XmlDocument sampleInfo = new XmlDocument();
+            sampleInfo.Load(Path.Combine(acqData, "sample_info.xml"));
+            Assert.Equal("Sample A", sampleInfo.SelectSingleNode("//Field[Name='Sample Name']/Value").InnerText);
+
+            XmlDocument checksums = new XmlDocument();
+            checksums.Load(Path.Combine(acqData, "Checksum.xml"));
+            Assert.NotNull(checksums.SelectSingleNode("//File[@Name='MSScan.bin']/@Hash"));
+            Assert.NotNull(checksums.SelectSingleNode("//File[@Name='sample_info.xml']/@Hash"));
+
+            string desktopIni = File.ReadAllText(Path.Combine(dataFile, "desktop.ini"));
+            Assert.Contains("IconFile=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system32", "tallalorMassHunter.ico"), desktopIni);
+        }
+    }
+}
