@@ -183,5 +183,146 @@ namespace DataAnalysis.Tests
             string desktopIni = File.ReadAllText(Path.Combine(dataFile, "desktop.ini"));
             Assert.Contains("IconFile=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system32", "tallalorMassHunter.ico"), desktopIni);
         }
+        // A writer that has stored the scan header of NewScanHeader and begun writing data.
+        private BaseDataWriter NewWriterReadyForData(string name)
+        {
+            BaseDataWriter writer = new BaseDataWriter();
+            writer.CreateDataFile(Path.Combine(m_TempDir, name), m_SchemaFile, true);
+            writer.BeginStoringData(new Contents());
+            writer.WriteScanHeader(NewScanHeader());
+            writer.BeginWritingData(null);
+            return writer;
+        }
+
+        [Fact]
+        public void Calls_OutOfOrder_ThrowInvalidOperation()
+        {
+            BaseDataWriter writer = new BaseDataWriter();
+            Assert.Throws<InvalidOperationException>(() => writer.BeginWritingData(null));
+            Assert.Throws<InvalidOperationException>(() => writer.WriteSample(new Sample()));
+
+            writer.CreateDataFile(Path.Combine(m_TempDir, "order.d"), m_SchemaFile, true);
+            Assert.Throws<InvalidOperationException>(() => writer.CreateDataFile(Path.Combine(m_TempDir, "other.d"), m_SchemaFile, true));
+            writer.BeginStoringData(new Contents());
+            Assert.Throws<InvalidOperationException>(() => writer.BeginStoringData(new Contents()));
+            Assert.Throws<InvalidOperationException>(() => writer.EndWritingData());
+
+            writer.WriteScanHeader(NewScanHeader());
+            Assert.Throws<InvalidOperationException>(() => writer.WriteScanHeader(NewScanHeader()));
+            BinaryFileInfo scan;
+            ScanDetails record;
+            NewScan(1, 0.5, out scan, out record);
+            Assert.Throws<InvalidOperationException>(() => writer.WriteData(new[] { scan }, new[] { record }));
+
+            writer.BeginWritingData(null);
+            writer.EndWritingData();
+            Assert.Throws<InvalidOperationException>(() => writer.WriteData(new[] { scan }, new[] { record }));
+            writer.EndStoringData();
+        }
+
+        [Fact]
+        public void WriteSample_AcqDataFolderMissing_Throws()
+        {
+            string dataFile = Path.Combine(m_TempDir, "noacq.d");
+            BaseDataWriter writer = new BaseDataWriter();
+            writer.CreateDataFile(dataFile, m_SchemaFile, true);
+            writer.BeginStoringData(new Contents());
+            Directory.Delete(Path.Combine(dataFile, "AcqData"), true);
+
+            Sample sample = new Sample();
+            sample.SetValidDefaultSampleInfo();
+            Assert.Throws<ApplicationException>(() => writer.WriteSample(sample));
+            Assert.False(Directory.Exists(Path.Combine(dataFile, "AcqData")));
+        }
+
+        [Fact]
+        public void BadArguments_Throw()
+        {
+            BaseDataWriter writer = new BaseDataWriter();
+            Assert.Throws<ArgumentException>(() => writer.CreateDataFile(string.Empty, m_SchemaFile, true));
+            Assert.Throws<ArgumentException>(() => writer.CreateDataFile(Path.Combine(m_TempDir, "x.d"), string.Empty, true));
+
+            writer = NewWriterReadyForData("args.d");
+            BinaryFileInfo scan;
+            ScanDetails record;
+            NewScan(1, 0.5, out scan, out record);
+            Assert.Throws<ArgumentException>(() => writer.WriteData(new[] { scan, scan }, new[] { record }));
+            Assert.Throws<ArgumentException>(() => writer.WriteTimeSegments(new MSTimeSegments()));
+            Assert.Throws<ArgumentException>(() => writer.WriteActualDefinitions(new MSActualDef[] { new MSActualDef { ActualType = (ActualType)5, ActualId = 1, DataType = DataFileValueDataType.Double, DisplayName = "a" } }));
+
+            // A scan with fewer spectra than the header's spectra per scan.
+            ScanDetails shortRecord = new ScanDetails();
+            shortRecord.AddElement(new SpectrumParams { SpectrumFormatId = PROFILE_FORMAT });
+            Exception ex = Assert.ThrowsAny<Exception>(() => writer.WriteData(new[] { scan }, new[] { shortRecord }));
+            Assert.Equal("The number of spectrum parameters of the scan differs from the number of spectra per scan.", ex.Message);
+
+            // A spectrum referring to a format the header does not hold.
+            ScanDetails badFormat = new ScanDetails();
+            badFormat.AddElement(new SpectrumParams { SpectrumFormatId = PROFILE_FORMAT });
+            badFormat.AddElement(new SpectrumParams { SpectrumFormatId = 7 });
+            Assert.Throws<InvalidDataException>(() => writer.WriteData(new[] { scan }, new[] { badFormat }));
+            writer.EndWritingData();
+            writer.EndStoringData();
+        }
+
+        [Fact]
+        public void WriteData_UnsupportedStorageMode_ThrowsUserMessage()
+        {
+            BaseDataWriter writer = new BaseDataWriter();
+            writer.CreateDataFile(Path.Combine(m_TempDir, "mixed.d"), m_SchemaFile, true);
+            writer.BeginStoringData(new Contents());
+            ScanHeader scanHeader = NewScanHeader();
+            scanHeader.GetElement(PEAK_FORMAT).MSStorageMode = MSStorageMode.Mixed;
+            writer.WriteScanHeader(scanHeader);
+            writer.BeginWritingData(null);
+            BinaryFileInfo scan;
+            ScanDetails record;
+            NewScan(1, 0.5, out scan, out record);
+
+            MSDAApplicationException ex = Assert.Throws<MSDAApplicationException>(() => writer.WriteData(new[] { scan }, new[] { record }));
+            Assert.Equal(UserMessageType.Error, ex.UserMessages[0].UserMessageType);
+            Assert.Equal(BaseDataWriterMessages.UnSupported_MSStorage, ex.UserMessages[0].MessageId);
+            Assert.Equal("The MS storage mode is not supported.", ex.Message);
+        }
+
+        [Fact]
+        public void WriteData_CompressedProfile_StoresDeflatedValues()
+        {
+            BaseDataWriter writer = new BaseDataWriter();
+            string dataFile = Path.Combine(m_TempDir, "gzip.d");
+            writer.CreateDataFile(dataFile, m_SchemaFile, true);
+            writer.BeginStoringData(new Contents());
+            ScanHeader scanHeader = NewScanHeader();
+            scanHeader.GetElement(PROFILE_FORMAT).CompressionScheme = CompressionScheme.GZip;
+            writer.WriteScanHeader(scanHeader);
+            writer.BeginWritingData(null);
+            BinaryFileInfo scan;
+            ScanDetails record;
+            NewScan(3, 0.5, out scan, out record);
+            writer.WriteData(new[] { scan }, new[] { record });
+            writer.EndWritingData();
+            writer.EndStoringData();
+
+            SpectrumParams profile = record.GetElementByIndex(0);
+            Assert.Equal(2 * 8 + 4 * 4, profile.UncompressedByteCount);
+            Assert.Equal(4, profile.PointCount);
+            byte[] profileBin = File.ReadAllBytes(Path.Combine(dataFile, "AcqData", "MSProfile.bin"));
+            byte[] values = new byte[profile.UncompressedByteCount];
+            using (System.IO.Compression.DeflateStream inflater = new System.IO.Compression.DeflateStream(
+                new MemoryStream(profileBin, (int)profile.SpectrumOffset, profile.ByteCount), System.IO.Compression.CompressionMode.Decompress))
+            {
+                int read = 0;
+                while (read < values.Length)
+                {
+                    int n = inflater.Read(values, read, values.Length - read);
+                    Assert.True(n > 0);
+                    read += n;
+                }
+            }
+            Assert.Equal(100.0, BitConverter.ToDouble(values, 0));
+            Assert.Equal(0.5, BitConverter.ToDouble(values, 8));
+            Assert.Equal(30, BitConverter.ToInt32(values, 16));
+            Assert.Equal(40, BitConverter.ToInt32(values, 28));
+        }
     }
 }
