@@ -64,7 +64,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         }
     }
 
-// Namespaces named in using lines of the writer; their types live in Agilent.MassSpectrometry.DataAnalysis.
+// Namespaces named in using lines of the writer and its callers; their types live in Agilent.MassSpectrometry.DataAnalysis.
 namespace Agilent.MassSpectrometry.CoreCollections { }
 namespace Agilent.MassSpectrometry.DataAnalysis.LCDataWriter { }
 namespace Agilent.MassSpectrometry.DataAnalysis.RuntimeMassCalibration { }
@@ -73,3 +73,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis.NonMSDataProvider { }
 namespace Agilent.MassSpectrometry.DataAnalysis.ConvertXSpecificData { }
 namespace Agilent.UnknownsAnalysis.WorklistControl { }
 namespace Agilent.Hda.PICHashSignature { }
+namespace Agilent.MassSpectrometry.DataAnalysis.DataStructures { }
+namespace Agilent.MassSpectrometry.DataAnalysis.Error { }
+namespace Agilent.MassSpectrometry.GeneralStorage.DataWriter { }
+namespace Agilent.MassSpectrometry.MSDChemIO { }
+namespace Agilent.TechnicalServices.MSDErrorHandling { }
