@@ -1069,7 +1069,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 					{
                         if ( FileType != TranslationFileTypes.CHEMSTATION )
                         {
-                            if ( File.Exists( childNode.FullPath + Path.DirectorySeparatorChar ) )
+                            if ( File.Exists( childNode.FullPath ) )
                             {
                                 files.Add( childNode.Key );
                             }
