@@ -44,7 +44,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 }
                 for (int scan = 0; scan < dataServer.GetFunctionScanCount(function); scan++)
                 {
-                    MassSpectrum ms = new MassSpectrum();
+                    CSAMassSpectrum ms = new CSAMassSpectrum();
                     dataServer.GetSpectrum(function, scan, ms);
                     ArcherSpectrum spectrum = new ArcherSpectrum();
                     spectrum.ScanNumber = ms.ScanNumber;
@@ -101,7 +101,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             nonMSDataWriter.BeginWritingNonMSDataForDevice(device);
             for (int trace = 0; trace < chromatogramCount; trace++)
             {
-                Chromatogram chromatogram = new Chromatogram();
+                CSAChromatogram chromatogram = new CSAChromatogram();
                 dataServer.GetChromatogram(trace, chromatogram);
                 int count = chromatogram.Times.Length;
                 double xStart = count > 0 ? chromatogram.Times[0] : 0;

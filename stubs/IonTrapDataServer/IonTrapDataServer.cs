@@ -18,7 +18,7 @@ namespace IonTrapDataServer
     /// <summary>
     /// One mass spectrum as the data server hands it out.
     /// </summary>
-    public class MassSpectrum
+    public class CSAMassSpectrum
     {
         public double RetentionTime;
         public int MsOrder;
@@ -33,7 +33,7 @@ namespace IonTrapDataServer
     /// <summary>
     /// One chromatogram (a non-MS trace) as the data server hands it out.
     /// </summary>
-    public class Chromatogram
+    public class CSAChromatogram
     {
         public string Name;
         public double[] Times;
@@ -48,8 +48,8 @@ namespace IonTrapDataServer
         /// <summary>Name of the data file inside the .D folder.</summary>
         public const string DataFileName = "iontrap.txt";
 
-        private List<List<MassSpectrum>> m_Functions = new List<List<MassSpectrum>>();
-        private List<Chromatogram> m_Chromatograms = new List<Chromatogram>();
+        private List<List<CSAMassSpectrum>> m_Functions = new List<List<CSAMassSpectrum>>();
+        private List<CSAChromatogram> m_Chromatograms = new List<CSAChromatogram>();
 
         /// <summary>
         /// True when the folder holds an ion-trap data file.
@@ -70,7 +70,7 @@ namespace IonTrapDataServer
             {
                 return false;
             }
-            SortedDictionary<int, List<MassSpectrum>> levels = new SortedDictionary<int, List<MassSpectrum>>();
+            SortedDictionary<int, List<CSAMassSpectrum>> levels = new SortedDictionary<int, List<CSAMassSpectrum>>();
             int scanNumber = 0;
             foreach (string line in File.ReadAllLines(Path.Combine(path, DataFileName)))
             {
@@ -81,7 +81,7 @@ namespace IonTrapDataServer
                 }
                 if (fields[0] == "scan" && fields.Length >= 6)
                 {
-                    MassSpectrum ms = new MassSpectrum();
+                    CSAMassSpectrum ms = new CSAMassSpectrum();
                     ms.RetentionTime = ToDouble(fields[1]);
                     ms.MsOrder = int.Parse(fields[2], CultureInfo.InvariantCulture);
                     ms.Polarity = fields[3] == "-" ? -1 : 1;
@@ -91,13 +91,13 @@ namespace IonTrapDataServer
                     ReadPairs(fields, 6, out ms.Masses, out ms.Intensities);
                     if (!levels.ContainsKey(ms.MsOrder))
                     {
-                        levels[ms.MsOrder] = new List<MassSpectrum>();
+                        levels[ms.MsOrder] = new List<CSAMassSpectrum>();
                     }
                     levels[ms.MsOrder].Add(ms);
                 }
                 else if (fields[0] == "chromatogram" && fields.Length >= 2)
                 {
-                    Chromatogram chrom = new Chromatogram();
+                    CSAChromatogram chrom = new CSAChromatogram();
                     chrom.Name = fields[1];
                     ReadPairs(fields, 2, out chrom.Times, out chrom.Intensities);
                     m_Chromatograms.Add(chrom);
@@ -124,13 +124,13 @@ namespace IonTrapDataServer
         /// <summary>
         /// Copies scan <paramref name="scan"/> of function <paramref name="function"/> into <paramref name="ms"/>.
         /// </summary>
-        public bool GetSpectrum(int function, int scan, MassSpectrum ms)
+        public bool GetSpectrum(int function, int scan, CSAMassSpectrum ms)
         {
             if (function < 0 || function >= m_Functions.Count || scan < 0 || scan >= m_Functions[function].Count)
             {
                 return false;
             }
-            MassSpectrum source = m_Functions[function][scan];
+            CSAMassSpectrum source = m_Functions[function][scan];
             ms.RetentionTime = source.RetentionTime;
             ms.MsOrder = source.MsOrder;
             ms.Polarity = source.Polarity;
@@ -147,7 +147,7 @@ namespace IonTrapDataServer
             return m_Chromatograms.Count;
         }
 
-        public bool GetChromatogram(int trace, Chromatogram chrom)
+        public bool GetChromatogram(int trace, CSAChromatogram chrom)
         {
             if (trace < 0 || trace >= m_Chromatograms.Count)
             {
