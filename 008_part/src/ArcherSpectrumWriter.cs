@@ -64,7 +64,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         internal void Write(string outputPath, bool overwrite, string sampleName, string instrumentName, DeviceType deviceType,
             DateTime acquiredTime, List<ArcherSpectrum> spectra, Action<IBaseNonMSDataWriter> writeNonMSData)
         {
-            List<ArcherSpectrum> selected = SelectSpectra(spectra);
+            Dictionary<ArcherSpectrum, ArcherSpectrum> parents = FindParentScans(spectra);
+            List<ArcherSpectrum> selected = SelectSpectra(spectra, parents);
             string assemblyFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             BaseDataWriter writer = new BaseDataWriter();
@@ -96,11 +97,10 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 foreach (ArcherSpectrum ms in selected)
                 {
                     scanIds[ms] = scanIds.Count + 1;
-                    ArcherSpectrum parent = FindParentScan(spectra, spectra.IndexOf(ms));
                     int parentScanId = 0;
-                    if (parent != null)
+                    if (parents.ContainsKey(ms))
                     {
-                        scanIds.TryGetValue(parent, out parentScanId);
+                        scanIds.TryGetValue(parents[ms], out parentScanId);
                     }
                     WriteSpectrum(writer, ms, scanIds[ms], parentScanId);
                 }
@@ -131,18 +131,17 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// Applies the options to the spectra read: merges the higher order spectra, keeps the
         /// spectra in the retention time window and of the chosen kinds, and applies the thresholds.
         /// </summary>
-        internal List<ArcherSpectrum> SelectSpectra(List<ArcherSpectrum> spectra)
+        private List<ArcherSpectrum> SelectSpectra(List<ArcherSpectrum> spectra, Dictionary<ArcherSpectrum, ArcherSpectrum> parents)
         {
             List<ArcherSpectrum> selected = new List<ArcherSpectrum>();
-            for (int i = 0; i < spectra.Count; i++)
+            foreach (ArcherSpectrum ms in spectra)
             {
-                ArcherSpectrum ms = spectra[i];
                 if (m_MergeHigherOrder && ms.MSLevel > 2)
                 {
-                    ArcherSpectrum parent = FindParentScan(spectra, i);
+                    ArcherSpectrum parent = ms;
                     while (parent != null && parent.MSLevel > 2)
                     {
-                        parent = FindParentScan(spectra, spectra.IndexOf(parent));
+                        parents.TryGetValue(parent, out parent);
                     }
                     if (parent != null)
                     {
@@ -162,32 +161,32 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         }
 
         /// <summary>
-        /// The spectrum a MS/MS spectrum was taken from: the one its precursor scan number names,
+        /// The spectrum each MS/MS spectrum was taken from: the one its precursor scan number names,
         /// else the latest one before it of the next lower MS level.
         /// </summary>
-        private static ArcherSpectrum FindParentScan(List<ArcherSpectrum> spectra, int index)
+        private static Dictionary<ArcherSpectrum, ArcherSpectrum> FindParentScans(List<ArcherSpectrum> spectra)
         {
-            ArcherSpectrum ms = spectra[index];
-            if (ms.MSLevel < 2)
+            Dictionary<int, ArcherSpectrum> scanNumbers = new Dictionary<int, ArcherSpectrum>();
+            foreach (ArcherSpectrum ms in spectra)
             {
-                return null;
+                scanNumbers[ms.ScanNumber] = ms;
             }
-            if (ms.PrecursorScanNumber > 0)
+            Dictionary<int, ArcherSpectrum> latestOfLevel = new Dictionary<int, ArcherSpectrum>();
+            Dictionary<ArcherSpectrum, ArcherSpectrum> parents = new Dictionary<ArcherSpectrum, ArcherSpectrum>();
+            foreach (ArcherSpectrum ms in spectra)
             {
-                ArcherSpectrum parent = spectra.Find(candidate => candidate.ScanNumber == ms.PrecursorScanNumber);
+                ArcherSpectrum parent = null;
+                if (ms.MSLevel > 1 && !(ms.PrecursorScanNumber > 0 && scanNumbers.TryGetValue(ms.PrecursorScanNumber, out parent) && parent.MSLevel < ms.MSLevel))
+                {
+                    latestOfLevel.TryGetValue(ms.MSLevel - 1, out parent);
+                }
                 if (parent != null)
                 {
-                    return parent;
+                    parents[ms] = parent;
                 }
+                latestOfLevel[ms.MSLevel] = ms;
             }
-            for (int i = index - 1; i >= 0; i--)
-            {
-                if (spectra[i].MSLevel == ms.MSLevel - 1)
-                {
-                    return spectra[i];
-                }
-            }
-            return null;
+            return parents;
         }
 
         /// <summary>
