@@ -56,6 +56,10 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             {
                 throw new InvalidDataException(transParams.FileName + ": not an mzXML or mzData file");
             }
+            if (instrumentName.Length == 0)
+            {
+                instrumentName = document.DocumentElement.LocalName;
+            }
 
             ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams.MergeHigherOrder, transParams.MergeScaleFactor,
                 transParams.TranslateProfile, transParams.TranslateCentroid, transParams.AbsolutePeakHeightThreshold,
