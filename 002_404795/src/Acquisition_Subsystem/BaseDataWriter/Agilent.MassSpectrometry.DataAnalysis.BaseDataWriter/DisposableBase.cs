@@ -62,6 +62,14 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <summary>Element at an index.</summary>
         T this[int index] { get; }
         }
+
+    /// <summary>
+    /// A list the writer can read one element per scan from.
+    /// </summary>
+    /// <typeparam name="T">Element type</typeparam>
+    public class CoreList<T> : System.Collections.Generic.List<T>, ICoreList<T>
+        {
+        }
     }
 
 // Namespaces named in using lines of the writer; their types live in Agilent.MassSpectrometry.DataAnalysis.
