@@ -17,6 +17,8 @@ namespace Wiff.Tests
 
         public WiffToArcherTests()
         {
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            Environment.SetEnvironmentVariable("SystemRoot", AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             Directory.CreateDirectory(m_TempDir);
             m_WiffFile = Path.Combine(m_TempDir, "OneSample.wiff");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "OneSample.wiff"), m_WiffFile);
