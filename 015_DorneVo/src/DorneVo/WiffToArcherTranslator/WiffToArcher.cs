@@ -165,6 +165,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             device.OrdinalNumber = 1;
             device.SerialNumber = string.Empty;
             device.DeviceType = DeviceType.MassSpectrometer;
+            device.StoredDataType = StoredDataType.MassSpectra;
             MSDataWriter.BeginWritingData(device);
 
             while (wiffReader.MoveToNextScan())
