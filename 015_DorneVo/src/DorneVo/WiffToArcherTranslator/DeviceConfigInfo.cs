@@ -26,6 +26,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
         private DeviceConfigInfo()
         {
+            m_DeviceNames[DeviceType.Quadrupole] = "QMS";
+            m_DeviceNames[DeviceType.IonTrap] = "Trap";
+            m_DeviceNames[DeviceType.TimeOfFlight] = "TOF";
+            m_DeviceNames[DeviceType.TandemQuadrupole] = "QQQ";
+            m_DeviceNames[DeviceType.QuadrupoleTimeOfFlight] = "QTOF";
             m_DeviceNames[DeviceType.DiodeArrayDetector] = "DAD";
             m_DeviceNames[DeviceType.MultiWavelengthDetector] = "MWD";
             m_DeviceNames[DeviceType.VariableWavelengthDetector] = "VWD";
