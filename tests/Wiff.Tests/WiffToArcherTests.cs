@@ -151,6 +151,37 @@ namespace Wiff.Tests
         }
 
         [Fact]
+        public void Translate_ExistingDataFile_KeptUnlessOverwrite()
+        {
+            string acqData = Path.Combine(m_TempDir, "out", "OneSample.d", "AcqData");
+            Directory.CreateDirectory(acqData);
+            File.WriteAllText(Path.Combine(acqData, "marker"), "old");
+            WiffTranslationParams transParams = NewParams();
+            transParams.Overwrite = false;
+
+            Translate(transParams);
+            Assert.True(File.Exists(Path.Combine(acqData, "marker")));
+            Assert.False(File.Exists(Path.Combine(acqData, "MSScan.bin")));
+
+            transParams.Overwrite = true;
+            Translate(transParams);
+            Assert.False(File.Exists(Path.Combine(acqData, "marker")));
+            Assert.True(File.Exists(Path.Combine(acqData, "MSScan.bin")));
+        }
+
+        [Fact]
+        public void Translate_UnreadableDad_WritesScansThenReportsDadError()
+        {
+            // a DAD with a signal but no scans cannot be read
+            string text = File.ReadAllText(m_WiffFile);
+            File.WriteAllText(m_WiffFile, text.Substring(0, text.IndexOf("dadscan", StringComparison.Ordinal)));
+
+            MSDAApplicationException ex = Assert.Throws<MSDAApplicationException>(() => Translate(NewParams()));
+            Assert.Equal(WiffToArcherMessages.DADTranslationError, ex.UserMessages[0].MessageId);
+            Assert.Equal(6, new ArcherScanFile(Path.Combine(m_TempDir, "out", "OneSample.d")).Scans.Count);
+        }
+
+        [Fact]
         public void Translate_MissingFile_ThrowsFileNotFoundAndWritesNothing()
         {
             WiffTranslationParams transParams = NewParams();
