@@ -7,6 +7,10 @@ namespace Agilent.MassSpectrometry.MSDChemIO
 {
 }
 
+namespace Agilent.MassSpectrometry.GeneralStorage.DataWriter
+{
+}
+
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
     /// <summary>
