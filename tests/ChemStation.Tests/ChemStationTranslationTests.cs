@@ -19,6 +19,8 @@ namespace ChemStation.Tests
 
         public ChemStationTranslationTests()
         {
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            Environment.SetEnvironmentVariable("SystemRoot", AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             m_DotD = Path.Combine(m_TempDir, "RUN1.D");
             m_OutDir = Path.Combine(m_TempDir, "out");
             Directory.CreateDirectory(m_DotD);
