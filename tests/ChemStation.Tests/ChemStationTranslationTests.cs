@@ -39,6 +39,8 @@ namespace ChemStation.Tests
 
         private void Translate(bool overwrite)
         {
+            Assert.True(Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\agilent\MassHunter\Workstation\ChemStation Integration", "Home", null) != null,
+                "The registry value ChemStation Integration\\Home is not set: run tools/setup-registry.sh (README)");
             CSTranslationParams translationParams = new CSTranslationParams();
             translationParams.FileName = m_DotD;
             translationParams.DestinationPath = m_OutDir;
@@ -69,6 +71,11 @@ namespace ChemStation.Tests
             return doc;
         }
 
+        private string SampleValue(string name)
+        {
+            return Load(Path.Combine(AcqData, "sample_info.xml")).SelectSingleNode("//Field[Name='" + name + "']/Value").InnerText;
+        }
+
         [Fact]
         public void Translate_MSAndLCDotD_WritesScansSignalsDevicesContentsAndSampleInfo()
         {
@@ -80,11 +87,92 @@ namespace ChemStation.Tests
 
             Assert.True(File.Exists(Path.Combine(AcqData, "MSScan.bin")));
             Assert.Equal("2", Load(Path.Combine(AcqData, "MSTS.xml")).SelectSingleNode("//NumOfScans").InnerText);
-            foreach (string f in Directory.GetFiles(AcqData)) Console.WriteLine(f);
-            Console.WriteLine(File.ReadAllText(Path.Combine(AcqData, "Devices.xml")));
-            Console.WriteLine(File.ReadAllText(Path.Combine(AcqData, "Contents.xml")));
-            Console.WriteLine(File.ReadAllText(Path.Combine(AcqData, "sample_info.xml")));
-            Console.WriteLine(File.ReadAllText(Path.Combine(AcqData, "MSTS.xml")));
+            foreach (string file in new[] { "DAD1.cd", "DAD1.sd", "BinPump1.cd" })
+            {
+                Assert.True(File.Exists(Path.Combine(AcqData, file)), file);
+            }
+            XmlDocument devices = Load(Path.Combine(AcqData, "Devices.xml"));
+            Assert.Equal("G1315C", devices.SelectSingleNode("//Device[Name='DAD']/ModelNumber").InnerText);
+            Assert.Equal("G1312B", devices.SelectSingleNode("//Device[Name='BinPump']/ModelNumber").InnerText);
+            XmlDocument contents = Load(Path.Combine(AcqData, "Contents.xml"));
+            Assert.Equal("LCMS-1", contents.SelectSingleNode("//InstrumentName").InnerText);
+            Assert.Equal("2", contents.SelectSingleNode("//AcqStatus").InnerText);
+            // sample_info.ini values, the MS file header and the LC file's vial
+            Assert.Equal("Calibration", SampleValue("Sample Type"));
+            Assert.Equal("2.5", SampleValue("Dilution"));
+            Assert.Equal("L2", SampleValue("Level Name"));
+            Assert.Equal("301.1", SampleValue("MFCTarget Masses"));
+            Assert.Equal("MS sample", SampleValue("Sample Name"));
+            Assert.Equal("Vial 7", SampleValue("Sample Position"));
+            // the DA method of sample_info.ini with the MS method of ACQ.M in MassHunter form
+            string method = Path.Combine(AcqData, "Quant.m");
+            Assert.True(File.Exists(Path.Combine(method, "DaMethod", "quant.xml")));
+            Assert.Equal("1000", Load(Path.Combine(method, "qacqmethod.xml")).SelectSingleNode("//timeSegment/scanSegments/scanSegment/scanElements/scanElement/ms2HighMz").InnerText);
+        }
+
+        [Fact]
+        public void Translate_MSOnlyDotD_WritesNoLCDevices()
+        {
+            WriteMS();
+            DotDBuilder.Settings(m_DotD);
+            File.Delete(Path.Combine(m_DotD, "lcdiag.reg"));
+
+            Translate(false);
+
+            Assert.True(File.Exists(Path.Combine(AcqData, "MSScan.bin")));
+            Assert.Empty(Directory.GetFiles(AcqData, "*.cd"));
+            Assert.Equal(1, Load(Path.Combine(AcqData, "Devices.xml")).SelectNodes("//Device").Count);
+        }
+
+        [Fact]
+        public void Translate_LCOnlyDotD_WritesSignalsAndSpectraWithoutMSScans()
+        {
+            WriteLC();
+
+            Translate(false);
+
+            Assert.False(File.Exists(Path.Combine(AcqData, "MSScan.bin")));
+            Assert.True(File.Exists(Path.Combine(AcqData, "DAD1.cd")));
+            Assert.True(File.Exists(Path.Combine(AcqData, "DAD1.sd")));
+            Assert.NotNull(Load(Path.Combine(AcqData, "Devices.xml")).SelectSingleNode("//Device[Name='DAD']"));
+            Assert.Equal("LC-1200", Load(Path.Combine(AcqData, "Contents.xml")).SelectSingleNode("//InstrumentName").InnerText);
+            Assert.Equal("LC sample", SampleValue("Sample Name"));
+        }
+
+        [Fact]
+        public void Translate_DotDWithoutData_ThrowsNoValidMSChemstationAcqfile()
+        {
+            DotDBuilder.Settings(m_DotD);
+
+            MSDAApplicationException exception = Assert.Throws<MSDAApplicationException>(() => Translate(true));
+
+            Assert.Equal(CSToArcherTranslatorMessage.NoValidMSChemstationAcqfile, exception.UserMessages[0].MessageId);
+            Assert.False(Directory.Exists(AcqData));
+        }
+
+        [Fact]
+        public void Translate_OverwriteOffAndOutputExists_LeavesOutputAlone()
+        {
+            WriteMS();
+            DotDBuilder.Settings(m_DotD);
+            Directory.CreateDirectory(AcqData);
+            File.WriteAllText(Path.Combine(AcqData, "Contents.xml"), "old");
+
+            Translate(false);
+
+            Assert.Equal("old", File.ReadAllText(Path.Combine(AcqData, "Contents.xml")));
+            Assert.False(File.Exists(Path.Combine(AcqData, "MSScan.bin")));
+        }
+
+        [Fact]
+        public void IsFileValid_TrueOnlyForDotDHoldingChemStationData()
+        {
+            ITranslateDataFile translator = new CSToArcher();
+            Assert.False(translator.IsFileValid(m_DotD));
+            File.WriteAllText(Path.Combine(m_DotD, "dad1a.CH"), string.Empty);
+            Assert.True(translator.IsFileValid(m_DotD + Path.DirectorySeparatorChar));
+            Directory.Move(m_DotD, Path.Combine(m_TempDir, "RUN1"));
+            Assert.False(translator.IsFileValid(Path.Combine(m_TempDir, "RUN1")));
         }
     }
 }
