@@ -3,14 +3,6 @@ using System.IO;
 using System.Globalization;
 using System.Runtime.InteropServices;
 
-namespace Agilent.MassSpectrometry.MSDChemIO
-{
-}
-
-namespace Agilent.MassSpectrometry.GeneralStorage.DataWriter
-{
-}
-
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
     /// <summary>
