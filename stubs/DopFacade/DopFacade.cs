@@ -14,7 +14,8 @@
 //     </Obj>
 //   </Reg>
 //
-// Objects and table rows are counted from 1; table row 0 holds the column names.
+// Objects and table rows are counted from 1; table row 0 holds the column names. Loading a .REG file
+// that does not exist loads no objects.
 namespace Agilent.ChemStation.Util.DopFacade
 {
     using System;
