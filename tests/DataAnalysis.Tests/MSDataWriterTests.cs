@@ -241,6 +241,7 @@ namespace DataAnalysis.Tests
             BaseDataWriter writer = new BaseDataWriter();
             Assert.Throws<ArgumentException>(() => writer.CreateDataFile(string.Empty, m_SchemaFile, true));
             Assert.Throws<ArgumentException>(() => writer.CreateDataFile(Path.Combine(m_TempDir, "x.d"), string.Empty, true));
+            Assert.Throws<ArgumentException>(() => new MSScan_XSpecific().XValue = -1.0);
 
             writer = NewWriterReadyForData("args.d");
             BinaryFileInfo scan;

@@ -62,6 +62,14 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <summary>Element at an index.</summary>
         T this[int index] { get; }
         }
+
+    /// <summary>
+    /// The list callers hand to the writer as an ICoreList (e.g. the actuals of each scan).
+    /// </summary>
+    /// <typeparam name="T">Element type</typeparam>
+    public class CoreList<T> : System.Collections.Generic.List<T>, ICoreList<T>
+        {
+        }
     }
 
 // Namespaces named in using lines of the writer and its callers; their types live in Agilent.MassSpectrometry.DataAnalysis.
