@@ -64,7 +64,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         }
 
     /// <summary>
-    /// A list the writer can read one element per scan from.
+    /// The list callers hand to the writer as an ICoreList (e.g. the actuals of each scan).
     /// </summary>
     /// <typeparam name="T">Element type</typeparam>
     public class CoreList<T> : System.Collections.Generic.List<T>, ICoreList<T>
