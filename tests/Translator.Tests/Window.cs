@@ -26,6 +26,8 @@ namespace Translator.Tests
         {
             Directory.CreateDirectory(Folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "settings"));
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            Environment.SetEnvironmentVariable("SystemRoot", AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
         }
 
         public MainForm Open(string type)
@@ -131,13 +133,54 @@ namespace Translator.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Files of the list, with their check marks and states.</summary>
+        /// <summary>Files of the list (in name order), with their check marks and states.</summary>
         public List<string> Rows()
         {
             List<string> rows = new List<string>();
             foreach (DataGridViewRow row in Grid.Rows)
                 rows.Add(((bool)row.Cells[0].Value ? "[x] " : "[ ] ") + Path.GetFileName((string)row.Cells[1].Value) + " " + row.Cells[2].Value);
+            rows.Sort((a, b) => string.CompareOrdinal(a.Substring(4), b.Substring(4)));
             return rows;
+        }
+
+        /// <summary>
+        /// Clicks Run and waits for the translation to end, answering each overwrite question in turn;
+        /// returns the questions asked. With stop, clicks Stop while the first file is translated.
+        /// </summary>
+        public List<string> Run(bool stop, params string[] answers)
+        {
+            List<string> questions = new List<string>();
+            System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(Form, "m_WorkerThread");
+            Click("Run");
+            if (stop)
+                Click("Stop");
+            DateTime end = DateTime.Now.AddSeconds(120);
+            while (worker.IsBusy && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                foreach (Form open in Application.OpenForms)
+                {
+                    OverWriteDialogBox dialog = open as OverWriteDialogBox;
+                    if (dialog == null || !dialog.Visible)
+                        continue;
+                    questions.Add(Get<Label>(dialog, "m_LabelPromptText").Text);
+                    foreach (Control button in dialog.Controls)
+                        if (button is Button && button.Text == answers[questions.Count - 1])
+                            ((Button)button).PerformClick();
+                    break;
+                }
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.False(worker.IsBusy, "the translation did not end");
+            Application.DoEvents();
+            return questions;
+        }
+
+        /// <summary>Adds the data files of a folder to the file list.</summary>
+        public void AddFolder(string folder)
+        {
+            Select(Browse(folder).Key);
+            Click("Add File(s)");
         }
 
         private static ToolStripButton FindTool(Control control, string caption)

@@ -83,12 +83,12 @@ namespace Translator.Tests
                 Assert.Equal(new[] { "[x] Run2.D Not Started" }, window.Rows());
                 window.Select(folder.Key);
                 window.Click("Add File(s)");
-                Assert.Equal(new[] { "[x] Run2.D Not Started", "[x] Run1.D Not Started" }, window.Rows());
+                Assert.Equal(new[] { "[x] Run1.D Not Started", "[x] Run2.D Not Started" }, window.Rows());
                 Assert.True(window.IsEnabled("Run"));
 
                 window.Grid.Rows[0].Selected = true;
                 window.FileListMenu("Remove Check Mark");
-                Assert.Equal(new[] { "[ ] Run2.D Not Started", "[x] Run1.D Not Started" }, window.Rows());
+                Assert.Equal(new[] { "[x] Run1.D Not Started", "[ ] Run2.D Not Started" }, window.Rows());
                 Assert.Equal(new[] { Path.Combine(folder.Key, "Run1.D") }, window.FileList.GetFileList());
                 window.FileListMenu("Set Check Mark");
                 Assert.Equal(2, window.FileList.GetFileList().Length);

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ChemStation.Tests;
+using Xunit;
+
+namespace Translator.Tests
+{
+    /// <summary>
+    /// Translating the checked files from the window (issue 9): per-file status, the overwrite question,
+    /// a failed file, Stop. The ChemStation translation needs the registry value ChemStation
+    /// Integration\Home (tools/setup-registry.sh, README).
+    /// </summary>
+    public class TranslateTests
+    {
+        const string MZXML = "<?xml version=\"1.0\"?>\n<mzXML xmlns=\"http://sashimi.sourceforge.net/schema_revision/mzXML_2.1\">\n"
+            + " <msRun scanCount=\"1\">\n  <scan num=\"1\" msLevel=\"1\" peaksCount=\"3\" polarity=\"+\" retentionTime=\"PT30S\">\n"
+            + "   <peaks precision=\"32\" byteOrder=\"network\" pairOrder=\"m/z-int\">QsgAAEEgAABCyQAAQkgAAELKAABB8AAA</peaks>\n"
+            + "  </scan>\n </msRun>\n</mzXML>\n";
+        const string WIFF = "WIFF\nsample Sample 1\ncal + 0.5 0.1 0 0 0 0 0 0 10 100 0.1 0\nperiod\nexperiment + profile 100 200\n"
+            + "spectrum 0 0 0.10\nprofile 1000 0 10 50 10 0 0 20 80 20 0 0 5 30 5 0\n"
+            + "spectrum 0 1 0.20\nprofile 1000 0 12 60 12 0 0 25 90 25 0 0 6 35 6 0\n";
+        const string IONTRAP = "scan 0.50 1 + profile 0 200.0:10 200.5:80 201.0:30\nscan 1.00 1 + profile 0 300.0:5 300.5:60\n";
+
+        private static string ChemStationDotD(Window window, string name)
+        {
+            string dotD = window.Dir("data", name);
+            DotDBuilder.MS(Path.Combine(dotD, "MSD1.MS"),
+                new KeyValuePair<int, double[]>(6000, new double[] { 150.1, 1200, 300.2, 5000 }),
+                new KeyValuePair<int, double[]>(12000, new double[] { 151.1, 900, 301.2, 7000 }));
+            DotDBuilder.Settings(dotD);
+            return dotD;
+        }
+
+        private static string Contents(string dotD)
+        {
+            return Path.Combine(dotD, "AcqData", "Contents.xml");
+        }
+
+        [Fact]
+        public void TwoChemStationFoldersTranslate()
+        {
+            using (Window window = new Window())
+            {
+                string run1 = ChemStationDotD(window, "RUN1.D");
+                string run2 = ChemStationDotD(window, "RUN2.D");
+                window.Open("CS");
+                window.AddFolder(Path.Combine(window.Folder, "data"));
+
+                Assert.Empty(window.Run(false));
+
+                Assert.Equal(new[] { "[ ] RUN1.D Completed", "[ ] RUN2.D Completed" }, window.Rows());
+                Assert.True(File.Exists(Contents(run1)) && File.Exists(Contents(run2)));
+            }
+        }
+
+        [Fact]
+        public void ExistingOutputAnsweredNoIsLeftAlone()
+        {
+            using (Window window = new Window())
+            {
+                string run1 = ChemStationDotD(window, "RUN1.D");
+                string run2 = ChemStationDotD(window, "RUN2.D");
+                window.File("old", "data", "RUN1.D", "AcqData", "Contents.xml");
+                window.Open("CS");
+                window.AddFolder(Path.Combine(window.Folder, "data"));
+
+                List<string> questions = window.Run(false, "No");
+
+                Assert.Equal(new[] { "Overwrite the existing data file 'RUN1.D" + Path.DirectorySeparatorChar + "AcqData'?" }, questions);
+                Assert.Equal(new[] { "[x] RUN1.D Not Started", "[ ] RUN2.D Completed" }, window.Rows());
+                Assert.Equal("old", File.ReadAllText(Contents(run1)));
+                Assert.True(File.Exists(Contents(run2)));
+            }
+        }
+
+        [Fact]
+        public void FailedTranslationShowsFailedWithItsMessage()
+        {
+            using (Window window = new Window())
+            {
+                window.File("not a ChemStation data file", "data", "BAD.D", "MSD1.MS");
+                window.Open("CS");
+                window.AddFolder(Path.Combine(window.Folder, "data"));
+
+                window.Run(false);
+
+                Assert.Equal(new[] { "[ ] BAD.D Failed" }, window.Rows());
+                string message = (string)window.Grid.Rows[0].Cells[3].Value;
+                Assert.False(string.IsNullOrEmpty(message));
+                window.Grid.Rows[0].Selected = true;
+                window.Click("Translation Status Details");
+                Assert.Contains("Translation status: Failed", window.Details.Text);
+                Assert.Contains("Message: " + message, window.Details.Text);
+            }
+        }
+
+        [Fact]
+        public void StopDuringTheFirstFileLeavesTheSecondUntranslated()
+        {
+            using (Window window = new Window())
+            {
+                string run1 = ChemStationDotD(window, "RUN1.D");
+                string run2 = ChemStationDotD(window, "RUN2.D");
+                window.Open("CS");
+                window.AddFolder(Path.Combine(window.Folder, "data"));
+                string first = Path.GetFileName(window.FileList.GetFileList()[0]);
+
+                window.Run(true);
+
+                List<string> rows = window.Rows();
+                Assert.Contains("[ ] " + first + " Completed", rows);
+                Assert.Contains("[x] " + (first == "RUN1.D" ? "RUN2.D" : "RUN1.D") + " Not Started", rows);
+                Assert.Equal(first == "RUN1.D", File.Exists(Contents(run1)));
+                Assert.Equal(first == "RUN2.D", File.Exists(Contents(run2)));
+                Assert.True(window.IsEnabled("Run"));
+                Assert.False(window.IsEnabled("Stop"));
+            }
+        }
+
+        [Theory]
+        [InlineData("WIFF", "run.wiff", WIFF)]
+        [InlineData("MZ", "run.mzxml", MZXML)]
+        [InlineData("IT", "RUN.D/iontrap.txt", IONTRAP)]
+        public void OtherTypesTranslateOneFileEach(string type, string file, string text)
+        {
+            using (Window window = new Window())
+            {
+                string path = window.File(text, "data", file);
+                string source = type == "IT" ? Path.GetDirectoryName(path) : path;
+                string output = type == "IT" ? source : Path.Combine(window.Folder, "data", "run.d");
+                window.Open(type);
+                window.Browse(Path.Combine(window.Folder, "data"));
+                window.Select(source);
+                window.Click("Add File(s)");
+
+                Assert.Empty(window.Run(false));
+
+                Assert.Equal(new[] { "[ ] " + Path.GetFileName(source) + " Completed" }, window.Rows());
+                Assert.True(File.Exists(Contents(output)));
+            }
+        }
+    }
+}
