@@ -143,10 +143,8 @@ namespace Infragistics.Win.UltraWinToolbars
         private readonly ToolsCollectionBase m_Tools = new ToolsCollectionBase();
         private readonly ToolbarSettings m_Settings = new ToolbarSettings();
 
-        public UltraToolbar(string key) { Key = key; }
+        public UltraToolbar(string key) { }
 
-        public string Key { get; private set; }
-        public string Text { get; set; }
         public int DockedColumn { get; set; }
         public int DockedRow { get; set; }
         public bool ShowInToolbarList { get; set; }

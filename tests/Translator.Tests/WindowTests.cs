@@ -138,33 +138,42 @@ namespace Translator.Tests
             }
         }
 
-        [Fact]
-        public void SettingsAndLayoutComeBackAfterARestart()
+        [Theory]
+        [InlineData("CS")]
+        [InlineData("WIFF")]
+        [InlineData("MZ")]
+        [InlineData("IT")]
+        public void SettingsAndLayoutComeBackAfterARestart(string type)
         {
             using (Window window = new Window())
             {
                 string destination = window.Dir("out");
                 string data = window.Dir("data");
-                window.Open("IT");
+                window.Open(type);
                 window.Browse(data);
                 Window.Get<RadioButton>(window.Options, "m_OptionDifferentLocation").Checked = true;
                 window.Options.CurrentDestinationPath = destination;
                 Window.Get<RadioButton>(window.Options, "m_OptionAlwaysOverwrite").Checked = true;
                 window.Options.MzXmlAndIonTrapOptionsControl.TranslateNonMs = 0;
                 window.Options.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold = "150";
+                window.Options.CurrentAbsoluteThreshold = "150";
                 window.Click("Translation Status Details");
                 window.Close();
 
-                window.Open("IT");
+                window.Open(type);
 
                 Assert.True(window.Options.IsAbsolutePath);
                 Assert.Equal(destination, window.Options.CurrentDestinationPath);
                 Assert.True(window.Options.Overwrite);
-                Assert.Equal(0, window.Options.MzXmlAndIonTrapOptionsControl.TranslateNonMs);
-                Assert.Equal("150", window.Options.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold);
                 Assert.Contains(data, window.Browser.CurrentlyExpandedFolders);
                 Assert.True(window.Tree.GetNodeByKey(data).Expanded);
                 Assert.True(window.Details.Visible);
+                if (type == "WIFF")
+                    Assert.Equal("150", window.Options.CurrentAbsoluteThreshold);
+                if (type == "MZ" || type == "IT")
+                    Assert.Equal("150", window.Options.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold);
+                if (type == "IT")
+                    Assert.Equal(0, window.Options.MzXmlAndIonTrapOptionsControl.TranslateNonMs);
             }
         }
     }
