@@ -22,12 +22,14 @@ namespace Translator.Tests
             + "spectrum 0 1 0.20\nprofile 1000 0 12 60 12 0 0 25 90 25 0 0 6 35 6 0\n";
         const string IONTRAP = "scan 0.50 1 + profile 0 200.0:10 200.5:80 201.0:30\nscan 1.00 1 + profile 0 300.0:5 300.5:60\n";
 
-        private static string ChemStationDotD(Window window, string name)
+        /// <summary>A ChemStation .D holding an MS file of scans (two by default) and its settings files.</summary>
+        private static string ChemStationDotD(Window window, string name, int scans = 2)
         {
             string dotD = window.Dir("data", name);
-            DotDBuilder.MS(Path.Combine(dotD, "MSD1.MS"),
-                new KeyValuePair<int, double[]>(6000, new double[] { 150.1, 1200, 300.2, 5000 }),
-                new KeyValuePair<int, double[]>(12000, new double[] { 151.1, 900, 301.2, 7000 }));
+            KeyValuePair<int, double[]>[] records = new KeyValuePair<int, double[]>[scans];
+            for (int i = 0; i < scans; i++)
+                records[i] = new KeyValuePair<int, double[]>(6000 * (i + 1), new double[] { 150.1 + i % 7, 1200, 300.2, 5000 + i });
+            DotDBuilder.MS(Path.Combine(dotD, "MSD1.MS"), records);
             DotDBuilder.Settings(dotD);
             return dotD;
         }
@@ -100,19 +102,19 @@ namespace Translator.Tests
         {
             using (Window window = new Window())
             {
-                string run1 = ChemStationDotD(window, "RUN1.D");
-                string run2 = ChemStationDotD(window, "RUN2.D");
+                ChemStationDotD(window, "RUN1.D", 3000);
+                ChemStationDotD(window, "RUN2.D", 3000);
                 window.Open("CS");
                 window.AddFolder(Path.Combine(window.Folder, "data"));
-                string first = Path.GetFileName(window.FileList.GetFileList()[0]);
+                string[] files = window.FileList.GetFileList();
 
                 window.Run(true);
 
                 List<string> rows = window.Rows();
-                Assert.Contains("[ ] " + first + " Completed", rows);
-                Assert.Contains("[x] " + (first == "RUN1.D" ? "RUN2.D" : "RUN1.D") + " Not Started", rows);
-                Assert.Equal(first == "RUN1.D", File.Exists(Contents(run1)));
-                Assert.Equal(first == "RUN2.D", File.Exists(Contents(run2)));
+                Assert.Contains("[ ] " + Path.GetFileName(files[0]) + " Completed", rows);
+                Assert.Contains("[x] " + Path.GetFileName(files[1]) + " Not Started", rows);
+                Assert.True(File.Exists(Contents(files[0])));
+                Assert.False(File.Exists(Contents(files[1])));
                 Assert.True(window.IsEnabled("Run"));
                 Assert.False(window.IsEnabled("Stop"));
             }

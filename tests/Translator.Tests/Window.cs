@@ -144,12 +144,13 @@ namespace Translator.Tests
         }
 
         /// <summary>
-        /// Clicks Run and waits for the translation to end, answering each overwrite question in turn;
-        /// returns the questions asked. With stop, clicks Stop while the first file is translated.
+        /// Clicks Run (and Stop right after, with stop) and waits for the translation to end, answering each
+        /// overwrite question in turn ("No to All" when the answers run out); returns the questions asked.
         /// </summary>
         public List<string> Run(bool stop, params string[] answers)
         {
             List<string> questions = new List<string>();
+            List<Form> answered = new List<Form>();
             System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(Form, "m_WorkerThread");
             Click("Run");
             if (stop)
@@ -161,11 +162,13 @@ namespace Translator.Tests
                 foreach (Form open in Application.OpenForms)
                 {
                     OverWriteDialogBox dialog = open as OverWriteDialogBox;
-                    if (dialog == null || !dialog.Visible)
+                    if (dialog == null || !dialog.Visible || answered.Contains(dialog))
                         continue;
+                    answered.Add(dialog);
                     questions.Add(Get<Label>(dialog, "m_LabelPromptText").Text);
+                    string answer = questions.Count <= answers.Length ? answers[questions.Count - 1] : "No to All";
                     foreach (Control button in dialog.Controls)
-                        if (button is Button && button.Text == answers[questions.Count - 1])
+                        if (button is Button && button.Text == answer)
                             ((Button)button).PerformClick();
                     break;
                 }
