@@ -41,7 +41,7 @@ namespace Translator.Tests
         [Theory]
         [InlineData("CS", "IonTrap.D|Plain|Run1.D[leaf]")]
         [InlineData("WIFF", "IonTrap.D|Plain|Run1.D|a.wiff[leaf]")]
-        [InlineData("MZ", "Done.d|IonTrap.D|Plain|Run1.D|b.mzdata[leaf]|c.mzxml[leaf]")]
+        [InlineData("MZ", "Done.d|IonTrap.D|Plain|Run1.D|b.mzData[leaf]|c.mzXML[leaf]")]
         [InlineData("IT", "Done.d|IonTrap.D|Plain|Run1.D")]
         public void BrowsingShowsTheDataFilesOfTheType(string type, string expected)
         {
@@ -52,8 +52,8 @@ namespace Translator.Tests
                 window.File("x", "data", "IonTrap.D", "iontrap.txt");
                 window.Dir("data", "Plain");
                 window.File("wiff", "data", "a.wiff");
-                window.File("<mzData/>", "data", "b.mzdata");
-                window.File("<mzXML/>", "data", "c.mzxml");
+                window.File("<mzData/>", "data", "b.mzData");
+                window.File("<mzXML/>", "data", "c.mzXML");
                 window.File("text", "data", "notes.txt");
                 window.Open(type);
 
@@ -65,6 +65,10 @@ namespace Translator.Tests
                 shown.Sort(StringComparer.Ordinal);
                 Assert.Equal(expected, string.Join("|", shown));
                 Assert.Contains(folder.Key, window.Browser.CurrentlyExpandedFolders);
+                window.Dir("data", "Later");
+                window.Click("Refresh");
+                Assert.NotNull(window.Tree.GetNodeByKey(Path.Combine(folder.Key, "Later")));
+                Assert.True(window.Tree.GetNodeByKey(folder.Key).Expanded);
             }
         }
 

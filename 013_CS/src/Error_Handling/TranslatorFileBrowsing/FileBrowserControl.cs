@@ -370,8 +370,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         {
                             string[] extensionFormats = ext.Split('|');
 
-                            string[] firstArray = Directory.GetFiles(searchDir, extensionFormats[0]);
-                            string[] secondArray = Directory.GetFiles(searchDir, extensionFormats[1]);
+                            string[] firstArray = Array.FindAll(Directory.GetFiles(searchDir), f => f.EndsWith(extensionFormats[0].Substring(1), StringComparison.OrdinalIgnoreCase));
+                            string[] secondArray = Array.FindAll(Directory.GetFiles(searchDir), f => f.EndsWith(extensionFormats[1].Substring(1), StringComparison.OrdinalIgnoreCase));
 
                             files = new string[firstArray.Length + secondArray.Length];
 
@@ -390,7 +390,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         }
                         else
                         {
-                            files = Directory.GetFiles(searchDir, ext);
+                            files = Array.FindAll(Directory.GetFiles(searchDir), f => f.EndsWith(ext.Substring(1), StringComparison.OrdinalIgnoreCase));
                         }
                     }
 
