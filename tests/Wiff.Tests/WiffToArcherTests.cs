@@ -17,6 +17,8 @@ namespace Wiff.Tests
 
         public WiffToArcherTests()
         {
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            Environment.SetEnvironmentVariable("SystemRoot", AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             Directory.CreateDirectory(m_TempDir);
             m_WiffFile = Path.Combine(m_TempDir, "OneSample.wiff");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "OneSample.wiff"), m_WiffFile);
@@ -146,6 +148,37 @@ namespace Wiff.Tests
             scans.ReadPeaks(scans.Scans[1].Spectra[0], out mz, out heights);
             Assert.Equal(new float[] { 300, 40, 500 }, heights);
             Assert.Equal(0, scans.Scans[1].Threshold);
+        }
+
+        [Fact]
+        public void Translate_ExistingDataFile_KeptUnlessOverwrite()
+        {
+            string acqData = Path.Combine(m_TempDir, "out", "OneSample.d", "AcqData");
+            Directory.CreateDirectory(acqData);
+            File.WriteAllText(Path.Combine(acqData, "marker"), "old");
+            WiffTranslationParams transParams = NewParams();
+            transParams.Overwrite = false;
+
+            Translate(transParams);
+            Assert.True(File.Exists(Path.Combine(acqData, "marker")));
+            Assert.False(File.Exists(Path.Combine(acqData, "MSScan.bin")));
+
+            transParams.Overwrite = true;
+            Translate(transParams);
+            Assert.False(File.Exists(Path.Combine(acqData, "marker")));
+            Assert.True(File.Exists(Path.Combine(acqData, "MSScan.bin")));
+        }
+
+        [Fact]
+        public void Translate_UnreadableDad_WritesScansThenReportsDadError()
+        {
+            // a DAD with a signal but no scans cannot be read
+            string text = File.ReadAllText(m_WiffFile);
+            File.WriteAllText(m_WiffFile, text.Substring(0, text.IndexOf("dadscan", StringComparison.Ordinal)));
+
+            MSDAApplicationException ex = Assert.Throws<MSDAApplicationException>(() => Translate(NewParams()));
+            Assert.Equal(WiffToArcherMessages.DADTranslationError, ex.UserMessages[0].MessageId);
+            Assert.Equal(6, new ArcherScanFile(Path.Combine(m_TempDir, "out", "OneSample.d")).Scans.Count);
         }
 
         [Fact]
