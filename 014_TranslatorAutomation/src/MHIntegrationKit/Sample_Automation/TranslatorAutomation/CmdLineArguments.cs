@@ -82,11 +82,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             break;
 
                         case "/s":
-                            m_SourceFilePath = swtchVal.Replace("/", "\\");
+                            m_SourceFilePath = swtchVal.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
                             break;
 
                         case "/d":
-                            m_DestinationPath = swtchVal.Replace("/", "\\");
+                            m_DestinationPath = swtchVal.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
                             break;
 
                         case "/r":
@@ -184,7 +184,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         return valid;
                     }
 
-                    if (arg[2] != Path.VolumeSeparatorChar)
+                    if (arg[2] != ':')
                     {
                         valid = false;
                         errMesg = String.Format(CultureInfo.CurrentUICulture,

@@ -1,3 +1,4 @@
+using System;
 using EvvoTia;
 
 // These namespaces are found in the BDA assemblies.
@@ -19,6 +20,41 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         private const string KEY_SAMPLEINFO_DILUTION = "Dilution";
         private const string KEY_SAMPLEINFO_CALIBLEVEL = "CalLevel";
         private const string KEY_SAMPLEINFO_TARGETMASSES = "TargetMass";
+
+        /// <summary>
+        /// Translates the file named on the command line; prints the help text or the error message.
+        /// </summary>
+        /// <param name="args">Command line arguments.</param>
+        /// <returns>0 on success, else 1.</returns>
+        static int Main(string[] args)
+        {
+            CmdLineArguments cmdLine = new CmdLineArguments(args);
+            string errMesg;
+            if (!cmdLine.Parse(out errMesg))
+            {
+                Console.WriteLine(errMesg);
+                return errMesg == Resource.HelpDescription ? 0 : 1;
+            }
+
+            TranslatorAutomation translatorAutomation = new TranslatorAutomation();
+            translatorAutomation.FileType = cmdLine.FileType;
+            translatorAutomation.SourceFilePath = cmdLine.SourceFilePath;
+            translatorAutomation.DestinationPath = cmdLine.DestinationPath;
+            translatorAutomation.OverwriteOption = cmdLine.OverwriteOption;
+            try
+            {
+                translatorAutomation.Translate();
+            }
+            catch (Exception ex)
+            {
+                // The translator is called by reflection: its own error is the innermost one.
+                while (ex.InnerException != null)
+                    ex = ex.InnerException;
+                Console.WriteLine(ex.Message);
+                return 1;
+            }
+            return 0;
+        }
 
         static void GetLastWorklistSampleIndices(AgtPicWklDataManager dtmgr, out int batchIndex, out int jobIndex)
         {

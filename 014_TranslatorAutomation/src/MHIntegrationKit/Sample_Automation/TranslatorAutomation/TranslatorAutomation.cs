@@ -179,7 +179,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     // Replace '/' with '\\'
                     if (pathString.Contains("/"))
                     {
-                        pathString = pathString.Replace("/", "\\");
+                        pathString = pathString.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
                     }
                     else
                     {
