@@ -56,7 +56,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             return 0;
         }
 
-        static void GetLastWorklistSampleIndices(AgtPicWklDataManager dtmgr, out int batchIndex, out int jobIndex)
+        static void GetLastWorklistSampleIndices(TallalorPicWklDataManager dtmgr, out int batchIndex, out int jobIndex)
         {
             // Get the number of batches and keep the number at hand.
             int batches = 0;
