@@ -18,6 +18,8 @@ namespace TranslatorAutomation.Tests
             ProcessStartInfo psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + arguments);
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
+            // As the README sets it: SystemRoot is the build folder holding system32/tallalorMassHunter.ico.
+            psi.EnvironmentVariables["SystemRoot"] = Path.GetDirectoryName(exe);
             using (Process p = Process.Start(psi))
             {
                 output = p.StandardOutput.ReadToEnd();
