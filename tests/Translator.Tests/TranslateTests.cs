@@ -76,6 +76,28 @@ namespace Translator.Tests
             }
         }
 
+        [Theory]
+        [InlineData("Yes to All", "Completed")]
+        [InlineData("No to All", "Not Started")]
+        public void OneAnswerToAllCoversEveryExistingOutput(string answer, string state)
+        {
+            using (Window window = new Window())
+            {
+                string run1 = ChemStationDotD(window, "RUN1.D");
+                string run2 = ChemStationDotD(window, "RUN2.D");
+                window.File("old", "data", "RUN1.D", "AcqData", "Contents.xml");
+                window.File("old", "data", "RUN2.D", "AcqData", "Contents.xml");
+                window.Open("CS");
+                window.AddFolder(Path.Combine(window.Folder, "data"));
+
+                Assert.Single(window.Run(false, answer));
+
+                Assert.Equal(new[] { "RUN1.D " + state, "RUN2.D " + state }, window.Rows().ConvertAll(r => r.Substring(4)));
+                Assert.Equal(answer == "No to All", File.ReadAllText(Contents(run1)) == "old");
+                Assert.Equal(answer == "No to All", File.ReadAllText(Contents(run2)) == "old");
+            }
+        }
+
         [Fact]
         public void FailedTranslationShowsFailedWithItsMessage()
         {
