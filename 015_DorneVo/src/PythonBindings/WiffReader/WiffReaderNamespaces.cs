@@ -1,4 +1,2 @@
-// Namespaces WiffReadWrapper names in its using directives and that hold none of the types it uses.
+// Namespace WiffReadWrapper names in a using directive and that holds none of the types it uses.
 namespace ErrorResources { }
-
-namespace Agilent.MassSpectrometry.DataAnalysis.DataStructures { }
