@@ -637,7 +637,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             }
         }
 
-        private CompressionScheme ConvertCompressionScheme(long lngCompressScheme)
+        internal static CompressionScheme ConvertCompressionScheme(long lngCompressScheme)
         {
             CompressionScheme compScheme = CompressionScheme.ncNoCompression;
             if (lngCompressScheme == 1) // its 16 bit
@@ -674,7 +674,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// Clear the MSData Writer Object
         /// </summary>
         /// <param name="msDataWriter"></param>
-        private void ClearDataWriter(IBaseDataWriter msDataWriter)
+        internal static void ClearDataWriter(IBaseDataWriter msDataWriter)
         {
             try
             {

@@ -63,7 +63,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 string OutputFullPath = Path.Combine(destinationPath, outputFileName);
 
                 // Do not over-write output file
-                if (!OverwriteFile(transParams, OutputFullPath))
+                if (Directory.Exists(Path.Combine(OutputFullPath, "AcqData")) && !transParams.Overwrite)
                 {
                     Trace.WriteLine("File already exists -- Did not translate file");
                     return;
@@ -101,7 +101,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 // Method called before making any other changes on data contents
                 MSDataWriter.BeginStoringData(contentsInformation);
 
-                MSDataWriter.WriteScanHeader(wiffReader.ReadScanHeader(ConvertCompressionScheme(transParams.CompressionScheme)));
+                MSDataWriter.WriteScanHeader(wiffReader.ReadScanHeader(CSToArcherTranslation.ConvertCompressionScheme(transParams.CompressionScheme)));
 
                 // Default calibrations: the scans refer to them by their ids
                 if (wiffReader.PosDefaultCalibCoefficient != null)
@@ -148,7 +148,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             }
             finally
             {
-                ClearDataWriter(MSDataWriter);
+                CSToArcherTranslation.ClearDataWriter(MSDataWriter);
                 if (wiffReader != null)
                     wiffReader.Dispose();
             }
@@ -260,48 +260,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             if (transParams.PeakDetectProfileData)
                 return ProfileTranslationMode.OnlyPeak;
             return ProfileTranslationMode.ProfileOnly;
-        }
-
-        private CompressionScheme ConvertCompressionScheme(long lngCompressScheme)
-        {
-            CompressionScheme compScheme = CompressionScheme.ncNoCompression;
-            if (lngCompressScheme == 1) // its 16 bit
-            {
-                compScheme = CompressionScheme.ncProfile16;
-            }
-            else if (lngCompressScheme == 2) //its 32 bit
-            {
-                compScheme = CompressionScheme.ncProfile32;
-            }
-            return compScheme;
-        }
-
-        private bool OverwriteFile(IWiffTranslationParams transParams, string outputFileName)
-        {
-            bool okToWrite = true;
-            string strAcqFullPath = Path.Combine(outputFileName, "AcqData");
-            if (Directory.Exists(strAcqFullPath) && !transParams.Overwrite)
-            {
-                okToWrite = false;
-            }
-            return okToWrite;
-        }
-
-        /// <summary>
-        /// Clear the MSData Writer Object
-        /// </summary>
-        private void ClearDataWriter(IBaseDataWriter msDataWriter)
-        {
-            try
-            {
-                IDisposable disposableWriter = msDataWriter as IDisposable;
-                if (disposableWriter != null)
-                    disposableWriter.Dispose();
-            }
-            catch (Exception)
-            {
-                Trace.WriteLine(@"Exception encountered while cleaning up MS data writer object");
-            }
         }
     }
 }

@@ -17,8 +17,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         private int m_MaxPeakCount;
         private bool m_TranslateProfileAndPeak;
 
-        public WiffTranslationParams() { }
-
         /// <summary>
         /// Compression of the profile spectra: 0 none, 1 compressed
         /// </summary>
