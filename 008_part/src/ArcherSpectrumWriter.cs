@@ -31,30 +31,15 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     internal class ArcherSpectrumWriter
     {
         /// <summary>Schema of the MSScan.bin records written, shipped beside the assembly.</summary>
-        internal const string MSSCAN_SCHEMAFILE = "ArcherMSScan.xsd";
+        private const string MSSCAN_SCHEMAFILE = "ArcherMSScan.xsd";
         private const int PROFILE_FORMAT_ID = 1;
         private const int PEAK_FORMAT_ID = 2;
 
-        private bool m_MergeHigherOrder;
-        private double m_MergeScaleFactor;
-        private bool m_TranslateProfile;
-        private bool m_TranslateCentroid;
-        private double m_AbsolutePeakHeightThreshold;
-        private double m_RelativePeakHeightThreshold;
-        private double m_LowRT;
-        private double m_HighRT;
+        private IonTrapTranslationParams m_Options;
 
-        internal ArcherSpectrumWriter(bool mergeHigherOrder, double mergeScaleFactor, bool translateProfile, bool translateCentroid,
-            double absolutePeakHeightThreshold, double relativePeakHeightThreshold, double lowRT, double highRT)
+        internal ArcherSpectrumWriter(IonTrapTranslationParams options)
         {
-            m_MergeHigherOrder = mergeHigherOrder;
-            m_MergeScaleFactor = mergeScaleFactor;
-            m_TranslateProfile = translateProfile;
-            m_TranslateCentroid = translateCentroid;
-            m_AbsolutePeakHeightThreshold = absolutePeakHeightThreshold;
-            m_RelativePeakHeightThreshold = relativePeakHeightThreshold;
-            m_LowRT = lowRT;
-            m_HighRT = highRT;
+            m_Options = options;
         }
 
         /// <summary>
@@ -136,7 +121,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             List<ArcherSpectrum> selected = new List<ArcherSpectrum>();
             foreach (ArcherSpectrum ms in spectra)
             {
-                if (m_MergeHigherOrder && ms.MSLevel > 2)
+                if (m_Options.MergeHigherOrder && ms.MSLevel > 2)
                 {
                     ArcherSpectrum parent = ms;
                     while (parent != null && parent.MSLevel > 2)
@@ -145,14 +130,14 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     }
                     if (parent != null)
                     {
-                        AddSpectrum(parent, ms, m_MergeScaleFactor);
+                        AddSpectrum(parent, ms, m_Options.MergeScaleFactor);
                         continue;
                     }
                 }
                 selected.Add(ms);
             }
-            selected = selected.FindAll(ms => ms.RetentionTime >= m_LowRT && ms.RetentionTime <= m_HighRT
-                                              && (ms.Centroided ? m_TranslateCentroid : m_TranslateProfile));
+            selected = selected.FindAll(ms => ms.RetentionTime >= m_Options.LowRT && ms.RetentionTime <= m_Options.HighRT
+                                              && (ms.Centroided ? m_Options.TranslateCentroid : m_Options.TranslateProfile));
             foreach (ArcherSpectrum ms in selected)
             {
                 ApplyThresholds(ms);
@@ -255,7 +240,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             {
                 maximum = Math.Max(maximum, intensity);
             }
-            double threshold = Math.Max(m_AbsolutePeakHeightThreshold, maximum * m_RelativePeakHeightThreshold / 100d);
+            double threshold = Math.Max(m_Options.AbsolutePeakHeightThreshold, maximum * m_Options.RelativePeakHeightThreshold / 100d);
             List<double> masses = new List<double>();
             List<double> intensities = new List<double>();
             for (int i = 0; i < ms.Masses.Length; i++)

@@ -64,9 +64,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
             // The source .D is never emptied: in place only its AcqData folder is written
             bool isDirectToFile = outputPath.ToLower(CultureInfo.InvariantCulture) != transParams.FileName.ToLower(CultureInfo.InvariantCulture);
-            ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams.MergeHigherOrder, transParams.MergeScaleFactor,
-                transParams.TranslateProfile, transParams.TranslateCentroid, transParams.AbsolutePeakHeightThreshold,
-                transParams.RelativePeakHeightThreshold, transParams.LowRT, transParams.HighRT);
+            ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams);
             writer.Write(outputPath, isDirectToFile, Path.GetFileNameWithoutExtension(transParams.FileName), IONTRAP_DEVICE_NAME,
                 DeviceType.IonTrap, Directory.GetLastWriteTime(transParams.FileName), spectra,
                 transParams.TranslateNonMSData ? (Action<IBaseNonMSDataWriter>)(nonMSDataWriter => WriteChromatograms(nonMSDataWriter, dataServer)) : null);

@@ -61,9 +61,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 instrumentName = document.DocumentElement.LocalName;
             }
 
-            ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams.MergeHigherOrder, transParams.MergeScaleFactor,
-                transParams.TranslateProfile, transParams.TranslateCentroid, transParams.AbsolutePeakHeightThreshold,
-                transParams.RelativePeakHeightThreshold, transParams.LowRT, transParams.HighRT);
+            ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams);
             writer.Write(outputPath, true, Path.GetFileNameWithoutExtension(transParams.FileName), instrumentName,
                 DeviceType.Unknown, File.GetLastWriteTime(transParams.FileName), spectra, null);
         }
