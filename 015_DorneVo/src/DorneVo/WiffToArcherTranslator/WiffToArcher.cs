@@ -20,11 +20,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// </summary>
         private const string WIFFTOARCHER_MSSCAN_SCHEMAFILE = "WiffMSScan.xsd";
 
-        /// <summary>
-        /// Extension of a MassHunter data file
-        /// </summary>
-        private const string ARCHER_DATA_FILE_EXT = ".d";
-
         private string m_AssemblyLocation = string.Empty;
 
         public WiffToArcher()
@@ -54,13 +49,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             try
             {
                 string strSchemaFile = Path.Combine(m_AssemblyLocation, WIFFTOARCHER_MSSCAN_SCHEMAFILE);
-                string destinationPath = transParams.DestinationPath;
-                if (String.IsNullOrEmpty(destinationPath))
-                    destinationPath = Path.GetDirectoryName(Path.GetFullPath(transParams.FileName));
-                string outputFileName = transParams.OutputFileName;
-                if (String.IsNullOrEmpty(outputFileName) && transParams.AutoGenerateOutputFileName)
-                    outputFileName = Path.GetFileNameWithoutExtension(transParams.FileName) + ARCHER_DATA_FILE_EXT;
-                string OutputFullPath = Path.Combine(destinationPath, outputFileName);
+                string OutputFullPath = Path.Combine(transParams.DestinationPath, transParams.OutputFileName);
 
                 // Do not over-write output file
                 if (Directory.Exists(Path.Combine(OutputFullPath, "AcqData")) && !transParams.Overwrite)
