@@ -7,23 +7,21 @@ namespace Wiff.Tests
     /// <summary>One spectrum of a scan record of MSScan.bin.</summary>
     internal class ScanSpectrum
     {
-        public int FormatId;
         public long Offset;
         public int ByteCount;
         public int PointCount;
         public int UncompressedByteCount;
-        public double MinX, MaxX, MinY, MaxY;
     }
 
     /// <summary>One scan record of MSScan.bin, as the WIFF schema (WiffMSScan.xsd) lays it out.</summary>
     internal class ScanRecord
     {
-        public int ScanID, MethodID, TimeSegmentID;
+        public int ScanID, MethodID;
         public double ScanTime;
-        public double TIC, BasePeakMZ, BasePeakValue;
+        public double TIC, BasePeakValue;
         public int CalibrationID, CycleNumber, IonPolarity;
         public double Fragmentor, Threshold;
-        public long MassCalOffset, ActualsOffset;
+        public long MassCalOffset;
         public int NumOfActuals;
         public List<ScanSpectrum> Spectra = new List<ScanSpectrum>();
     }
@@ -53,12 +51,12 @@ namespace Wiff.Tests
                     ScanRecord scan = new ScanRecord();
                     scan.ScanID = reader.ReadInt32();
                     scan.MethodID = reader.ReadInt32();
-                    scan.TimeSegmentID = reader.ReadInt32();
+                    reader.ReadInt32();                 // time segment
                     scan.ScanTime = reader.ReadDouble();
                     reader.ReadInt32();                 // MS level
                     reader.ReadInt32();                 // scan type
                     scan.TIC = reader.ReadDouble();
-                    scan.BasePeakMZ = reader.ReadDouble();
+                    reader.ReadDouble();                // base peak m/z
                     scan.BasePeakValue = reader.ReadDouble();
                     scan.CalibrationID = reader.ReadInt32();
                     scan.CycleNumber = reader.ReadInt32();
@@ -71,20 +69,17 @@ namespace Wiff.Tests
                     reader.ReadDouble();                // measured mass range max
                     scan.Threshold = reader.ReadDouble();
                     scan.MassCalOffset = reader.ReadInt64();
-                    scan.ActualsOffset = reader.ReadInt64();
+                    reader.ReadInt64();                 // actuals offset
                     scan.NumOfActuals = reader.ReadInt32();
                     for (int i = 0; i < NumOfSpectraPerScan; i++)
                     {
                         ScanSpectrum spectrum = new ScanSpectrum();
-                        spectrum.FormatId = reader.ReadInt32();
+                        reader.ReadInt32();             // format id
                         spectrum.Offset = reader.ReadInt64();
                         spectrum.ByteCount = reader.ReadInt32();
                         spectrum.PointCount = reader.ReadInt32();
                         spectrum.UncompressedByteCount = reader.ReadInt32();
-                        spectrum.MinX = reader.ReadDouble();
-                        spectrum.MaxX = reader.ReadDouble();
-                        spectrum.MinY = reader.ReadDouble();
-                        spectrum.MaxY = reader.ReadDouble();
+                        reader.ReadBytes(32);           // MinX, MaxX, MinY, MaxY
                         scan.Spectra.Add(spectrum);
                     }
                     Scans.Add(scan);

@@ -182,23 +182,14 @@ namespace Wiff.Tests
         }
 
         [Fact]
-        public void Translate_MissingFile_ThrowsFileNotFoundAndWritesNothing()
+        public void Translate_MissingOrReadOnlyFile_ThrowsAndWritesNothing()
         {
             WiffTranslationParams transParams = NewParams();
             transParams.FileName = Path.Combine(m_TempDir, "Missing.wiff");
+            Assert.Contains("Missing.wiff", Assert.Throws<FileNotFoundException>(() => Translate(transParams)).Message);
 
-            FileNotFoundException ex = Assert.Throws<FileNotFoundException>(() => Translate(transParams));
-            Assert.Contains("Missing.wiff", ex.Message);
-            Assert.False(Directory.Exists(Path.Combine(m_TempDir, "out")));
-        }
-
-        [Fact]
-        public void Translate_ReadOnlyFile_ThrowsFileLoadAndWritesNothing()
-        {
             File.SetAttributes(m_WiffFile, FileAttributes.ReadOnly);
-
-            FileLoadException ex = Assert.Throws<FileLoadException>(() => Translate(NewParams()));
-            Assert.Contains("OneSample.wiff", ex.Message);
+            Assert.Contains("OneSample.wiff", Assert.Throws<FileLoadException>(() => Translate(NewParams())).Message);
             Assert.False(Directory.Exists(Path.Combine(m_TempDir, "out")));
         }
 
