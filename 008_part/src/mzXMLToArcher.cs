@@ -17,10 +17,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         private const string MZXML_ROOT = "mzXML";
         private const string MZDATA_ROOT = "mzData";
 
-        public mzXMLToArcher()
-        {
-        }
-
         public virtual void Initialize(object additionalInfo)
         {
         }
