@@ -46,7 +46,7 @@ namespace IonTrapDataServer
     public class AgilentIonTrapDataServer
     {
         /// <summary>Name of the data file inside the .D folder.</summary>
-        public const string DataFileName = "iontrap.txt";
+        private const string DataFileName = "iontrap.txt";
 
         private List<List<CSAMassSpectrum>> m_Functions = new List<List<CSAMassSpectrum>>();
         private List<CSAChromatogram> m_Chromatograms = new List<CSAChromatogram>();
