@@ -40,7 +40,7 @@ namespace AGTPICMTLib
     /// <summary>
     /// A default calibration: A B C D E F G H t1 t2 binwidth valueuse
     /// </summary>
-    public class AgtPicMTCalcClass : AgtPicMTCalc
+    internal class AgtPicMTCalcClass : AgtPicMTCalc
     {
         private readonly double[] m_Values;
 

@@ -46,7 +46,7 @@ namespace ExploreDataObjects
         }
     }
 
-    public class FMANWiffFileClass : IFMANWiffFile
+    internal class FMANWiffFileClass : IFMANWiffFile
     {
         internal const int DAD_DEVICE_ID = 1;
         private readonly string m_FileName;

@@ -55,7 +55,7 @@ namespace WIFFTRANSSVRLib
     /// <summary>
     /// Opens stand-in .wiff files and reads the DAD streams of their samples through cursors
     /// </summary>
-    public class WIFFTransServerClass : IWIFFTransServer, IWIFFTSvrDADSampleHeader, IWIFFTSvrDADIdx,
+    internal class WIFFTransServerClass : IWIFFTransServer, IWIFFTSvrDADSampleHeader, IWIFFTSvrDADIdx,
                                         IWIFFTSvrDADRealTimeData, IWIFFTSvrAgilent1100DTMethod
     {
         private class Cursor
