@@ -782,7 +782,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     {
                         ACQTable = msinfoReg.obj(1).tab(MSACQINFO_SIGNALS);
 
-                        for (int i = 0; i < ACQTable.Rows; i++)
+                        for (int i = 1; i <= ACQTable.Rows; i++)
                         {
                             string desc = Convert.ToString(ACQTable[i, MSACQINFO_SIGNALS_COL_DESC], 
                                 CultureInfo.InvariantCulture);

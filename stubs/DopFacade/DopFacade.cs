@@ -6,7 +6,7 @@
 //     <Obj Type="OBJ_LC">                             one DOP object; Type is the object type
 //       <Ndr Name="Title">PMP1, Pressure</Ndr>        a named value (attribute) of the object
 //       <Tab Name="ModuleInfo">                       a table; each row holds one attribute per column,
-//         <Row PartNumber="G1315B" serialNumber="DE1"/>  columns in attribute order (1-based)
+//         <Row PartNumber="G1315B" serialNumber="DE1"/>  columns in attribute order
 //       </Tab>
 //       <Dat XLabel="min" YLabel="bar">               the object's data: one P per column, axis 0 = X,
 //         <P X="0.0" Y="12.5"/>                       axis 1 = Y
@@ -14,8 +14,8 @@
 //     </Obj>
 //   </Reg>
 //
-// Objects and table rows are counted from 1; table row 0 holds the column names. Loading a .REG file
-// that does not exist loads no objects.
+// Objects, table rows and columns are counted from 1. Loading a .REG file that does not exist loads
+// no objects.
 namespace Agilent.ChemStation.Util.DopFacade
 {
     using System;
@@ -216,7 +216,7 @@ namespace Agilent.ChemStation.Util.DopFacade
         }
 
         /// <summary>
-        /// Cell of a row (1-based; row 0 gives the column name) by column name
+        /// Cell of a row (1-based) by column name
         /// </summary>
         public object this[int row, string column]
         {
@@ -227,12 +227,12 @@ namespace Agilent.ChemStation.Util.DopFacade
                 {
                     throw new ArgumentException("No column " + column + " in table " + m_Name);
                 }
-                return row == 0 ? cell.Name : cell.Value;
+                return cell.Value;
             }
         }
 
         /// <summary>
-        /// Cell of a row (1-based; row 0 gives the column name) by 1-based column number
+        /// Cell of a row (1-based) by 1-based column number
         /// </summary>
         public object this[int row, int column]
         {
@@ -243,18 +243,18 @@ namespace Agilent.ChemStation.Util.DopFacade
                 {
                     throw new ArgumentOutOfRangeException("column", "No column " + column + " in table " + m_Name);
                 }
-                return row == 0 ? cells[column - 1].Name : cells[column - 1].Value;
+                return cells[column - 1].Value;
             }
         }
 
         private XmlElement Row(int row)
         {
             XmlNodeList rows = m_Element.SelectNodes("Row");
-            if (row < 0 || row > rows.Count || rows.Count == 0)
+            if (row < 1 || row > rows.Count)
             {
                 throw new ArgumentOutOfRangeException("row", "No row " + row + " in table " + m_Name);
             }
-            return (XmlElement)rows[Math.Max(row, 1) - 1];
+            return (XmlElement)rows[row - 1];
         }
     }
 

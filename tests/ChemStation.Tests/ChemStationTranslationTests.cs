@@ -87,6 +87,13 @@ namespace ChemStation.Tests
 
             Assert.True(File.Exists(Path.Combine(AcqData, "MSScan.bin")));
             Assert.Equal("2", Load(Path.Combine(AcqData, "MSTS.xml")).SelectSingleNode("//NumOfScans").InnerText);
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(AcqData, "MSScan.bin"))))
+            {
+                // the first scan record's polarity: from the last row of msacqinf.reg's Signals table
+                reader.BaseStream.Seek(28, SeekOrigin.Begin);
+                reader.BaseStream.Seek(reader.ReadInt32() + 60, SeekOrigin.Begin);
+                Assert.Equal((int)IonPolarity.Negative, reader.ReadInt32());
+            }
             foreach (string file in new[] { "DAD1.cd", "DAD1.sd", "BinPump1.cd" })
             {
                 Assert.True(File.Exists(Path.Combine(AcqData, file)), file);

@@ -150,8 +150,8 @@ namespace ChemStation.Tests
                 "<Reg><Obj Type='OBJ_MSACQINF'><Tab Name='AcqStrings'><Row Description='Operator' Variable='Reg operator'/>" +
                 "<Row Description='Method' Variable='ACQ.M'/><Row Description='Sequence' Variable=''/>" +
                 "<Row Description='Comment' Variable='Reg comment'/><Row Description='Sample' Variable='Reg sample'/></Tab>" +
-                "<Tab Name='Signals'><Row Description='Ionization Mode' Variable='ES-API'/><Row Description='Polarity' Variable='Negative'/>" +
-                "<Row Description='Signal' Variable='1'/></Tab><Tab Name='ScanValues'><Row Fragmentor='70'/></Tab></Obj></Reg>");
+                "<Tab Name='Signals'><Row Description='Ionization Mode' Variable='ES-API'/><Row Description='Polarity' Variable='Negative'/></Tab>" +
+                "<Tab Name='ScanValues'><Row Fragmentor='70'/></Tab></Obj></Reg>");
             File.WriteAllText(Path.Combine(dotD, "lcdiag.reg"),
                 "<Reg><Obj Type='OBJ_LC'><Ndr Name='Title'>PMP1, Pressure</Ndr><Dat XLabel='min' YLabel='bar'>" +
                 "<P X='0' Y='100'/><P X='0.5' Y='110'/><P X='0.5' Y='112'/><P X='1' Y='120'/><P X='2' Y='140'/></Dat></Obj></Reg>");
