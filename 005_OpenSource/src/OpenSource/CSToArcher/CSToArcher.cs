@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Globalization;
 using System.Runtime.InteropServices;
@@ -12,10 +11,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ClassInterface(ClassInterfaceType.None)]
     public class CSToArcher : ITranslateDataFile
     {
-        public CSToArcher()
-        {
-        }
-
         /// <summary>
         /// Nothing to prepare: each translation reads its own settings
         /// </summary>
@@ -30,13 +25,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="translationParams">The translation parameters (ICSTranslationParams)</param>
         public void DoTranslation(object translationParams)
         {
-            ICSTranslationParams csParams = translationParams as ICSTranslationParams;
-            if (csParams == null)
-            {
-                throw new ArgumentException("Translation parameters must be ICSTranslationParams", "translationParams");
-            }
             CSToArcherTranslation translation = new CSToArcherTranslation();
-            translation.DoTranslation(csParams);
+            translation.DoTranslation((ICSTranslationParams)translationParams);
         }
 
         /// <summary>
@@ -45,7 +35,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="filePath">Path of the folder</param>
         public bool IsFileValid(string filePath)
         {
-            if (string.IsNullOrEmpty(filePath) || !Directory.Exists(filePath))
+            if (!Directory.Exists(filePath))
             {
                 return false;
             }
