@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Diagnostics;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
@@ -45,59 +44,27 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// </summary>
         public class LCSpectrumDetails
         {
-            private double m_ScanTime;
-            private double m_SamplingPeriod;
-            private double m_XStart;
-            private double[] m_YArray;
-
-            /// <summary>Retention time in minutes</summary>
-            public double ScanTime
-            {
-                get { return m_ScanTime; }
-                set { m_ScanTime = value; }
-            }
-
-            /// <summary>Step between the X values (wavelengths)</summary>
-            public double SamplingPeriod
-            {
-                get { return m_SamplingPeriod; }
-                set { m_SamplingPeriod = value; }
-            }
-
-            /// <summary>First X value (wavelength)</summary>
-            public double XStart
-            {
-                get { return m_XStart; }
-                set { m_XStart = value; }
-            }
-
-            /// <summary>Y values</summary>
-            public double[] YArray
-            {
-                get { return m_YArray; }
-                set { m_YArray = value; }
-            }
+            // retention time in minutes
+            public double ScanTime;
+            // first X value (wavelength) and the step between the X values
+            public double XStart;
+            public double SamplingPeriod;
+            public double[] YArray;
         }
 
         #endregion
 
         private string m_ChemstationDotDPath;
-        private string m_OutputPath;
         private MSDAApplicationException m_Exception;
-
-        public ChemstationReader()
-        {
-        }
 
         /// <summary>
         /// Prepares the reader for one translation
         /// </summary>
         /// <param name="chemstationDotDPath">The ChemStation .D folder</param>
-        /// <param name="outputPath">The MassHunter .d folder written</param>
+        /// <param name="outputPath">The MassHunter .d folder written (not used)</param>
         public void Initialize(string chemstationDotDPath, string outputPath)
         {
             m_ChemstationDotDPath = chemstationDotDPath;
-            m_OutputPath = outputPath;
             m_Exception = null;
         }
 
@@ -148,16 +115,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 return;
             }
 
-            DateTime acqTime = new DateTime(0);
-            try
-            {
-                acqTime = sampleInfo.AcquisitionTime;
-            }
-            catch (FormatException)
-            {
-                Trace.WriteLine("Acquisition time not readable in " + lcFile);
-            }
-
+            DateTime acqTime = sampleInfo.AcquisitionTime;
             if (contents.AcquiredTime == new DateTime(0))
             {
                 contents.AcquiredTime = acqTime;
@@ -191,10 +149,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             {
                 sample.AcqMethodNamePath = sampleInfo.AcquisitionMethod;
             }
-            if (acqTime != new DateTime(0))
-            {
-                sample.AcqTime = acqTime;
-            }
+            sample.AcqTime = acqTime;
         }
 
         /// <summary>
