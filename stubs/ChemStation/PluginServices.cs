@@ -10,22 +10,8 @@ namespace Agilent.ChemStation.Util.PluginServices
     [AttributeUsage(AttributeTargets.Class)]
     public class PluginAttribute : Attribute
     {
-        private string m_name;
-        private string m_description;
-        private int m_majorVersion;
-        private int m_minorVersion;
-
         public PluginAttribute(string name, string description, int majorVersion, int minorVersion)
         {
-            m_name = name;
-            m_description = description;
-            m_majorVersion = majorVersion;
-            m_minorVersion = minorVersion;
-        }
-
-        public string Name
-        {
-            get { return m_name; }
         }
     }
 
