@@ -63,9 +63,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             spectra.Sort((a, b) => a.ScanNumber.CompareTo(b.ScanNumber));
 
             // The source .D is never emptied: in place only its AcqData folder is written
-            bool isDirectToFile = outputPath.ToLower(CultureInfo.InvariantCulture) != transParams.FileName.ToLower(CultureInfo.InvariantCulture);
+            bool overwrite = outputPath.ToLower(CultureInfo.InvariantCulture) != transParams.FileName.ToLower(CultureInfo.InvariantCulture);
             ArcherSpectrumWriter writer = new ArcherSpectrumWriter(transParams);
-            writer.Write(outputPath, isDirectToFile, Path.GetFileNameWithoutExtension(transParams.FileName), IONTRAP_DEVICE_NAME,
+            writer.Write(outputPath, overwrite, Path.GetFileNameWithoutExtension(transParams.FileName), IONTRAP_DEVICE_NAME,
                 DeviceType.IonTrap, Directory.GetLastWriteTime(transParams.FileName), spectra,
                 transParams.TranslateNonMSData ? (Action<IBaseNonMSDataWriter>)(nonMSDataWriter => WriteChromatograms(nonMSDataWriter, dataServer)) : null);
             NotifyFunctionProgress(ProgressStage.End, transParams.FileName, 100);
