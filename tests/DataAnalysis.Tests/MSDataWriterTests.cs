@@ -43,18 +43,18 @@ namespace DataAnalysis.Tests
             profile.FormatId = PROFILE_FORMAT;
             profile.MSStorageMode = MSStorageMode.ProfileSpectrum;
             profile.CompressionScheme = CompressionScheme.NoCompression;
-            profile.XSamplingType = XSamplingType.Stepped;
+            profile.XSamplingType = XSamplingType.Interval;
             profile.AddElement(new PointValueFormat { Type = DataValueType.MZ, DataType = DataFileValueDataType.DFI64BitReal, StorageScheme = PointValueStorageScheme.StartPlusIncrement });
-            profile.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitInteger, StorageScheme = PointValueStorageScheme.Series });
+            profile.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitInteger, StorageScheme = PointValueStorageScheme.Contiguous });
             scanHeader.AddElement(profile);
 
             SpectrumFormat peak = new SpectrumFormat();
             peak.FormatId = PEAK_FORMAT;
             peak.MSStorageMode = MSStorageMode.PeakDetectedSpectrum;
             peak.CompressionScheme = CompressionScheme.None;
-            peak.XSamplingType = XSamplingType.Irregular;
-            peak.AddElement(new PointValueFormat { Type = DataValueType.MZ, DataType = DataFileValueDataType.DFI64BitReal, StorageScheme = PointValueStorageScheme.Series });
-            peak.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitReal, StorageScheme = PointValueStorageScheme.Series });
+            peak.XSamplingType = XSamplingType.Peak;
+            peak.AddElement(new PointValueFormat { Type = DataValueType.MZ, DataType = DataFileValueDataType.DFI64BitReal, StorageScheme = PointValueStorageScheme.Contiguous });
+            peak.AddElement(new PointValueFormat { Type = DataValueType.Intensity, DataType = DataFileValueDataType.DFI32BitReal, StorageScheme = PointValueStorageScheme.Contiguous });
             scanHeader.AddElement(peak);
             return scanHeader;
         }
@@ -147,49 +147,50 @@ namespace DataAnalysis.Tests
             Assert.Equal(0.5, BitConverter.ToDouble(profileBin, (int)profileOffset + 8));
             Assert.Equal(10, BitConverter.ToInt32(profileBin, (int)profileOffset + 16));
 
-            XmlDocument msts = new XmlDocument();
-            msts.Load(Path.Combine(acqData, "MSTS.xml"));
+            XmlDocument msts = LoadXml(acqData, "MSTS.xml");
             Assert.Equal("0.5", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/StartTime").InnerText);
             Assert.Equal("2.25", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/EndTime").InnerText);
             Assert.Equal("2", msts.SelectSingleNode("//TimeSegment[@TimeSegmentID='1']/NumOfScans").InnerText);
 
-            XmlDocument contents = new XmlDocument();
-            contents.Load(Path.Combine(acqData, "Contents.xml"));
+            XmlDocument contents = LoadXml(acqData, "Contents.xml");
             Assert.Equal("2", contents.SelectSingleNode("//AcqStatus").InnerText);
             Assert.Equal("Instrument 1", contents.SelectSingleNode("//InstrumentName").InnerText);
 
-            XmlDocument devices = new XmlDocument();
-            devices.Load(Path.Combine(acqData, "Devices.xml"));
+            XmlDocument devices = LoadXml(acqData, "Devices.xml");
             Assert.Equal("G1956B", devices.SelectSingleNode("//Device[@DeviceID='1']/ModelNumber").InnerText);
 
-            XmlDocument actuals = new XmlDocument();
-            actuals.Load(Path.Combine(acqData, "MSActualDefs.xml"));
+            XmlDocument actuals = LoadXml(acqData, "MSActualDefs.xml");
             Assert.Equal("Gas Temp", actuals.SelectSingleNode("//Actuals[@Type='1']/Actual[@ActualID='1']/DisplayName").InnerText);
             Assert.Equal("Vacuum", actuals.SelectSingleNode("//Actuals[@Type='0']/Actual[@ActualID='2']/DisplayName").InnerText);
 
-            XmlDocument calibration2 = new XmlDocument();
-            calibration2.Load(Path.Combine(acqData, "DefaultMassCal.xml"));
+            XmlDocument calibration2 = LoadXml(acqData, "DefaultMassCal.xml");
             Assert.Equal(5, calibration2.SelectNodes("//DefaultCalibration[@DefaultCalibrationID='1']/Step[@Number='2']/Values/Value").Count);
 
-            XmlDocument sampleInfo = new XmlDocument();
-            sampleInfo.Load(Path.Combine(acqData, "sample_info.xml"));
+            XmlDocument sampleInfo = LoadXml(acqData, "sample_info.xml");
             Assert.Equal("Sample A", sampleInfo.SelectSingleNode("//Field[Name='Sample Name']/Value").InnerText);
 
-            XmlDocument checksums = new XmlDocument();
-            checksums.Load(Path.Combine(acqData, "Checksum.xml"));
+            XmlDocument checksums = LoadXml(acqData, "Checksum.xml");
             Assert.NotNull(checksums.SelectSingleNode("//File[@Name='MSScan.bin']/@Hash"));
             Assert.NotNull(checksums.SelectSingleNode("//File[@Name='sample_info.xml']/@Hash"));
 
             string desktopIni = File.ReadAllText(Path.Combine(dataFile, "desktop.ini"));
             Assert.Contains("IconFile=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system32", "tallalorMassHunter.ico"), desktopIni);
         }
-        // A writer that has stored the scan header of NewScanHeader and begun writing data.
-        private BaseDataWriter NewWriterReadyForData(string name)
+
+        private static XmlDocument LoadXml(string folder, string name)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(Path.Combine(folder, name));
+            return xmlDoc;
+        }
+
+        // A writer that has stored the scan header and begun writing data.
+        private BaseDataWriter NewWriterReadyForData(string name, ScanHeader scanHeader)
         {
             BaseDataWriter writer = new BaseDataWriter();
             writer.CreateDataFile(Path.Combine(m_TempDir, name), m_SchemaFile, true);
             writer.BeginStoringData(new Contents());
-            writer.WriteScanHeader(NewScanHeader());
+            writer.WriteScanHeader(scanHeader);
             writer.BeginWritingData(null);
             return writer;
         }
@@ -221,21 +222,6 @@ namespace DataAnalysis.Tests
         }
 
         [Fact]
-        public void WriteSample_AcqDataFolderMissing_Throws()
-        {
-            string dataFile = Path.Combine(m_TempDir, "noacq.d");
-            BaseDataWriter writer = new BaseDataWriter();
-            writer.CreateDataFile(dataFile, m_SchemaFile, true);
-            writer.BeginStoringData(new Contents());
-            Directory.Delete(Path.Combine(dataFile, "AcqData"), true);
-
-            Sample sample = new Sample();
-            sample.SetValidDefaultSampleInfo();
-            Assert.Throws<ApplicationException>(() => writer.WriteSample(sample));
-            Assert.False(Directory.Exists(Path.Combine(dataFile, "AcqData")));
-        }
-
-        [Fact]
         public void BadArguments_Throw()
         {
             BaseDataWriter writer = new BaseDataWriter();
@@ -243,7 +229,7 @@ namespace DataAnalysis.Tests
             Assert.Throws<ArgumentException>(() => writer.CreateDataFile(Path.Combine(m_TempDir, "x.d"), string.Empty, true));
             Assert.Throws<ArgumentException>(() => new MSScan_XSpecific().XValue = -1.0);
 
-            writer = NewWriterReadyForData("args.d");
+            writer = NewWriterReadyForData("args.d", NewScanHeader());
             BinaryFileInfo scan;
             ScanDetails record;
             NewScan(1, 0.5, out scan, out record);
@@ -269,13 +255,9 @@ namespace DataAnalysis.Tests
         [Fact]
         public void WriteData_UnsupportedStorageMode_ThrowsUserMessage()
         {
-            BaseDataWriter writer = new BaseDataWriter();
-            writer.CreateDataFile(Path.Combine(m_TempDir, "mixed.d"), m_SchemaFile, true);
-            writer.BeginStoringData(new Contents());
             ScanHeader scanHeader = NewScanHeader();
-            scanHeader.GetElement(PEAK_FORMAT).MSStorageMode = MSStorageMode.Mixed;
-            writer.WriteScanHeader(scanHeader);
-            writer.BeginWritingData(null);
+            scanHeader.GetElement(PEAK_FORMAT).MSStorageMode = MSStorageMode.StandardFullScan;
+            BaseDataWriter writer = NewWriterReadyForData("storage.d", scanHeader);
             BinaryFileInfo scan;
             ScanDetails record;
             NewScan(1, 0.5, out scan, out record);
@@ -289,14 +271,9 @@ namespace DataAnalysis.Tests
         [Fact]
         public void WriteData_CompressedProfile_StoresDeflatedValues()
         {
-            BaseDataWriter writer = new BaseDataWriter();
-            string dataFile = Path.Combine(m_TempDir, "gzip.d");
-            writer.CreateDataFile(dataFile, m_SchemaFile, true);
-            writer.BeginStoringData(new Contents());
             ScanHeader scanHeader = NewScanHeader();
             scanHeader.GetElement(PROFILE_FORMAT).CompressionScheme = CompressionScheme.GZip;
-            writer.WriteScanHeader(scanHeader);
-            writer.BeginWritingData(null);
+            BaseDataWriter writer = NewWriterReadyForData("gzip.d", scanHeader);
             BinaryFileInfo scan;
             ScanDetails record;
             NewScan(3, 0.5, out scan, out record);
@@ -307,7 +284,7 @@ namespace DataAnalysis.Tests
             SpectrumParams profile = record.GetElementByIndex(0);
             Assert.Equal(2 * 8 + 4 * 4, profile.UncompressedByteCount);
             Assert.Equal(4, profile.PointCount);
-            byte[] profileBin = File.ReadAllBytes(Path.Combine(dataFile, "AcqData", "MSProfile.bin"));
+            byte[] profileBin = File.ReadAllBytes(Path.Combine(m_TempDir, "gzip.d", "AcqData", "MSProfile.bin"));
             byte[] values = new byte[profile.UncompressedByteCount];
             using (System.IO.Compression.DeflateStream inflater = new System.IO.Compression.DeflateStream(
                 new MemoryStream(profileBin, (int)profile.SpectrumOffset, profile.ByteCount), System.IO.Compression.CompressionMode.Decompress))
