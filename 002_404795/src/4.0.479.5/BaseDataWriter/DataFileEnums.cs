@@ -14,7 +14,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
         Unknown = SharedMSConstants.DeviceType_Unknown,
         None = SharedMSConstants.DeviceType_Unknown,
-        Mixed = SharedMSConstants.DeviceType_Mixed,
         Quadrupole = SharedMSConstants.DeviceType_Quadrupole,
         SingleQuadrupole = SharedMSConstants.DeviceType_Quadrupole,
         MS = SharedMSConstants.DeviceType_Quadrupole,
@@ -24,8 +23,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         MassSpectrometer = SharedMSConstants.DeviceType_TandemQuadrupole,
         QuadrupoleTimeOfFlight = SharedMSConstants.DeviceType_QuadrupoleTimeOfFlight,
         HighResTimeOfFlight = SharedMSConstants.DeviceType_QuadrupoleTimeOfFlight,
-        FlameIonizationDetector = SharedMSConstants.DeviceType_FlameIonizationDetector,
-        ThermalConductivityDetector = SharedMSConstants.DeviceType_ThermalConductivityDetector,
         RefractiveIndexDetector = SharedMSConstants.DeviceType_RefractiveIndexDetector,
         RID = SharedMSConstants.DeviceType_RefractiveIndexDetector,
         MultiWavelengthDetector = SharedMSConstants.DeviceType_MultiWavelengthDetector,
@@ -37,7 +34,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         VWD = SharedMSConstants.DeviceType_VariableWavelengthDetector,
         AnalogDigitalConverter = SharedMSConstants.DeviceType_AnalogDigitalConverter,
         Adc = SharedMSConstants.DeviceType_AnalogDigitalConverter,
-        ElectronCaptureDetector = SharedMSConstants.DeviceType_ElectronCaptureDetector,
         FluorescenceDetector = SharedMSConstants.DeviceType_FluorescenceDetector,
         FLD = SharedMSConstants.DeviceType_FluorescenceDetector,
         EvaporativeLightScatteringDetector = SharedMSConstants.DeviceType_EvaporativeLightScatteringDetector,
@@ -64,7 +60,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         ChipCube = SharedMSConstants.DeviceType_ChipCube,
         CANValves = SharedMSConstants.DeviceType_CANValves,
         CanValves = SharedMSConstants.DeviceType_CANValves,
-        GCDetector = SharedMSConstants.DeviceType_GCDetector,
         }
 
     /// <summary>
@@ -92,8 +87,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum DeviceVendor
         {
-        Other = SharedMSConstants.DeviceVendor_Other,
-        Agilent = SharedMSConstants.DeviceVendor_Agilent,
         }
 
     /// <summary>
@@ -117,9 +110,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum MSStorageMode
         {
-        Unspecified = SharedMSConstants.MSStorageMode_Unspecified,
         StandardFullScan = SharedMSConstants.MSStorageMode_Unspecified,
-        Mixed = SharedMSConstants.MSStorageMode_Mixed,
         ProfileSpectrum = SharedMSConstants.MSStorageMode_ProfileSpectrum,
         ProfileOnly = SharedMSConstants.MSStorageMode_ProfileSpectrum,
         ProfileDataOnly = SharedMSConstants.MSStorageMode_ProfileSpectrum,
@@ -153,18 +144,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum XSamplingType
         {
-        Unspecified = SharedMSConstants.XSamplingType_Unspecified,
-        Stepped = SharedMSConstants.XSamplingType_Stepped,
         Interval = SharedMSConstants.XSamplingType_Stepped,
         FixedMinMaz = SharedMSConstants.XSamplingType_Stepped,
-        SparseStepped = SharedMSConstants.XSamplingType_SparseStepped,
-        Discontinuous = SharedMSConstants.XSamplingType_Discontinuous,
         Dwell = SharedMSConstants.XSamplingType_Discontinuous,
-        Irregular = SharedMSConstants.XSamplingType_Irregular,
         Peak = SharedMSConstants.XSamplingType_Irregular,
         XYList = SharedMSConstants.XSamplingType_Irregular,
-        Continuous = SharedMSConstants.XSamplingType_Continuous,
-        BoundedRegions = SharedMSConstants.XSamplingType_BoundedRegions,
         }
 
     /// <summary>
@@ -173,12 +157,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum DataValueType
         {
-        Unspecified = SharedMSConstants.DataValueType_Unspecified,
-        AcqTime = SharedMSConstants.DataValueType_AcqTime,
         MZ = SharedMSConstants.DataValueType_MassToCharge,
         XValue = SharedMSConstants.DataValueType_MassToCharge,
         XIntervalStart = SharedMSConstants.DataValueType_MassToCharge,
-        FlightTime = SharedMSConstants.DataValueType_FlightTime,
         Intensity = SharedMSConstants.DataValueType_IonAbundance,
         IntensityValue = SharedMSConstants.DataValueType_IonAbundance,
         }
@@ -191,7 +172,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
         DATAFILEVALUE_TYPE_UNSPECIFIED = SharedMSConstants.DataFileValueDataType_Unspecified,
         DFIDataTypeNone = SharedMSConstants.DataFileValueDataType_Unspecified,
-        DFIByte = SharedMSConstants.DataFileValueDataType_Byte,
         DFI16BitInteger = SharedMSConstants.DataFileValueDataType_Int16,
         DFI32BitInteger = SharedMSConstants.DataFileValueDataType_Int32,
         Int32 = SharedMSConstants.DataFileValueDataType_Int32,
@@ -209,9 +189,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum PointValueStorageScheme
         {
-        Unspecified = SharedMSConstants.PointValueStorageScheme_Unspecified,
-        Mixed = SharedMSConstants.PointValueStorageScheme_Mixed,
-        Series = SharedMSConstants.PointValueStorageScheme_Series,
         Contiguous = SharedMSConstants.PointValueStorageScheme_Series,
         Integer = SharedMSConstants.PointValueStorageScheme_Series,
         StartPlusIncrement = SharedMSConstants.PointValueStorageScheme_StartAndDelta,
@@ -228,9 +205,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         NotUsed = SharedMSConstants.IonizationMode_Unspecified,
         Others = SharedMSConstants.IonizationMode_Unspecified,
         Mixed = SharedMSConstants.IonizationMode_Mixed,
-        EI = SharedMSConstants.IonizationMode_EI,
         ElectronIonization = SharedMSConstants.IonizationMode_EI,
-        CI = SharedMSConstants.IonizationMode_CI,
         ChemicalIonization = SharedMSConstants.IonizationMode_CI,
         Maldi = SharedMSConstants.IonizationMode_Maldi,
         Appi = SharedMSConstants.IonizationMode_Appi,
@@ -240,12 +215,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         Esi = SharedMSConstants.IonizationMode_Esi,
         ElectroSpray = SharedMSConstants.IonizationMode_Esi,
         MultiMode = SharedMSConstants.IonizationMode_Esi | SharedMSConstants.IonizationMode_Apci,
-        NanoEsi = SharedMSConstants.IonizationMode_NanoEsi,
         NanoSpray = SharedMSConstants.IonizationMode_NanoEsi,
-        MSChip = SharedMSConstants.IonizationMode_MSChip,
         ChipCube = SharedMSConstants.IonizationMode_MSChip,
-        ICP = SharedMSConstants.IonizationMode_ICP,
-        JetStream = SharedMSConstants.IonizationMode_JetStream,
         AJSESI = SharedMSConstants.IonizationMode_JetStream,
         }
 
@@ -257,8 +228,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
         Positive = SharedMSConstants.IonPolarity_Positive,
         Negative = SharedMSConstants.IonPolarity_Negative,
-        Unassigned = SharedMSConstants.IonPolarity_Unassigned,
-        Mixed = SharedMSConstants.IonPolarity_Mixed,
         }
 
     /// <summary>
@@ -268,8 +237,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     public enum IonDetectorMode
         {
         DETECTOR_MODE_UNSPECIFIED = SharedMSConstants.IonDetectorMode_Unspecified,
-        DETECTOR_MODE_PULSE = SharedMSConstants.IonDetectorMode_Pulse,
-        DETECTOR_MODE_ANALOG = SharedMSConstants.IonDetectorMode_Analog,
         }
 
     /// <summary>
@@ -278,20 +245,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true), Flags]
     public enum MSScanType
         {
-        Unspecified = SharedMSConstants.MSScanType_Unspecified,
         Undefined = SharedMSConstants.MSScanType_Unspecified,
         Scan = SharedMSConstants.MSScanType_Scan,
         FullScan = SharedMSConstants.MSScanType_Scan,
-        SelectedIon = SharedMSConstants.MSScanType_SelectedIon,
         FullSIM = SharedMSConstants.MSScanType_SelectedIon,
-        HighResolutionScan = SharedMSConstants.MSScanType_HighResolutionScan,
-        TotalIon = SharedMSConstants.MSScanType_TotalIon,
         TIC = SharedMSConstants.MSScanType_TotalIon,
-        MultipleReaction = SharedMSConstants.MSScanType_MultipleReaction,
         ProductIon = SharedMSConstants.MSScanType_ProductIon,
-        PrecursorIon = SharedMSConstants.MSScanType_PrecursorIon,
-        NeutralLoss = SharedMSConstants.MSScanType_NeutralLoss,
-        NeutralGain = SharedMSConstants.MSScanType_NeutralGain,
         }
 
     /// <summary>
@@ -300,7 +259,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum MSLevel
         {
-        All = SharedMSConstants.MSLevel_All,
         MS = SharedMSConstants.MSLevel_MS,
         MSMS = SharedMSConstants.MSLevel_MSMS,
         }
@@ -313,8 +271,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
         Unspecified = SharedMSConstants.FragmentationMode_Unspecified,
         NoFragmentation = SharedMSConstants.FragmentationMode_Unspecified,
-        CID = SharedMSConstants.FragmentationMode_CID,
-        ETD = SharedMSConstants.FragmentationMode_ETD,
         }
 
     /// <summary>
@@ -323,10 +279,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum AcqStatus
         {
-        AcqInit = SharedMSConstants.AcqStatus_Init,
         AcqBegin = SharedMSConstants.AcqStatus_Start,
         AcqEnd = SharedMSConstants.AcqStatus_End,
-        AcqStop = SharedMSConstants.AcqStatus_Stop,
         }
 
     /// <summary>
@@ -335,8 +289,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum MeasurementType
         {
-        Unknown = SharedMSConstants.MeasurementType_Unknown,
-        Infusion = SharedMSConstants.MeasurementType_Infusion,
         Chromatographic = SharedMSConstants.MeasurementType_Chromatographic,
         }
 
@@ -346,11 +298,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum SeparationTechnique
         {
-        Unspecified = SharedMSConstants.SeparationTechnique_Unspecified,
-        None = SharedMSConstants.SeparationTechnique_None,
-        GC = SharedMSConstants.SeparationTechnique_GC,
         LC = SharedMSConstants.SeparationTechnique_LC,
-        CE = SharedMSConstants.SeparationTechnique_CE,
         }
 
     /// <summary>
@@ -387,10 +335,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum DisplayPrecisionType
         {
-        DigitsAfterDecimal = SharedMSConstants.DisplayPrecisionType_DigitsAfterDecimal,
         FixedPrecision = SharedMSConstants.DisplayPrecisionType_DigitsAfterDecimal,
         Absolute = SharedMSConstants.DisplayPrecisionType_DigitsAfterDecimal,
-        Exponential = SharedMSConstants.DisplayPrecisionType_Exponential,
         }
 
     /// <summary>
@@ -400,9 +346,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     public enum DisplayEffectType
         {
         None = SharedMSConstants.DisplayEffect_Normal,
-        Normal = SharedMSConstants.DisplayEffect_Normal,
-        Hidden = SharedMSConstants.DisplayEffect_Hidden,
-        Bold = SharedMSConstants.DisplayEffect_Bold,
         }
 
     /// <summary>
@@ -411,11 +354,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     [ComVisible(true)]
     public enum ChromType
         {
-        Unspecified = SharedMSConstants.ChromType_Unspecified,
         Signal = SharedMSConstants.ChromType_Signal,
         Absorbance = SharedMSConstants.ChromType_Signal,
         Counts = SharedMSConstants.ChromType_Signal,
-        InstrumentParameter = SharedMSConstants.ChromType_InstrumentParameter,
         TotalIon = SharedMSConstants.ChromType_TotalIon,
         TotalIonCurrent = SharedMSConstants.ChromType_TotalIon,
         }
