@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Reflection;
-using System.Runtime.Serialization;
 
 namespace Agilent.MassSpectrometry.DataAnalysis
     {
@@ -67,10 +66,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     /// </summary>
     public interface IUserMessage
         {
-        /// <summary>Application that raised the message.</summary>
-        AppModule AppModule { get; }
-        /// <summary>Program part that raised the message.</summary>
-        ProgramModule ProgramModule { get; }
         /// <summary>Message id (member of a messages enum).</summary>
         Enum MessageId { get; }
         /// <summary>Severity, from the MessageType attribute of the message id.</summary>
@@ -82,12 +77,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     /// <summary>
     /// A user message. The text is the library string named like the message id, formatted with the arguments.
     /// </summary>
-    [Serializable]
     public class UserMessage : IUserMessage
         {
-        private AppModule m_AppModule;
-        private string m_Source;
-        private ProgramModule m_ProgramModule;
         private Enum m_MessageId;
         private object[] m_Args;
 
@@ -101,25 +92,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="args">Arguments of the message text</param>
         public UserMessage(AppModule appModule, string source, ProgramModule programModule, Enum messageId, params object[] args)
             {
-            if (messageId == null)
-                {
-                throw new ArgumentNullException("messageId");
-                }
-            m_AppModule = appModule;
-            m_Source = source;
-            m_ProgramModule = programModule;
             m_MessageId = messageId;
             m_Args = args;
-            }
-
-        public AppModule AppModule
-            {
-            get { return m_AppModule; }
-            }
-
-        public ProgramModule ProgramModule
-            {
-            get { return m_ProgramModule; }
             }
 
         public Enum MessageId
@@ -160,7 +134,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     /// <summary>
     /// Exception carrying user messages.
     /// </summary>
-    [Serializable]
     public class MSDAApplicationException : ApplicationException
         {
         private IUserMessage[] m_UserMessages;
@@ -173,11 +146,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             : base(userMessage.Message)
             {
             m_UserMessages = new IUserMessage[] { userMessage };
-            }
-
-        protected MSDAApplicationException(SerializationInfo info, StreamingContext context)
-            : base(info, context)
-            {
             }
 
         /// <summary>
