@@ -27,7 +27,7 @@ namespace Agilent.MSAcquisition.HashSignature
         /// <summary>
         /// Name of the checksum file.
         /// </summary>
-        public const string CHECKSUM_FILE = "Checksum.xml";
+        private const string CHECKSUM_FILE = "Checksum.xml";
 
         public void GenerateHash(string dataFilePath, string folderName)
             {

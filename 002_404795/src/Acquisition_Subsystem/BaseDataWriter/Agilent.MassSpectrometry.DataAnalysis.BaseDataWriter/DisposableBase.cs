@@ -23,14 +23,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             GC.SuppressFinalize(this);
             }
 
-        /// <summary>
-        /// Whether the instance has been disposed.
-        /// </summary>
-        public bool IsDisposed
-            {
-            get { return m_Disposed; }
-            }
-
         private void Dispose(bool disposing)
             {
             if (!m_Disposed)
