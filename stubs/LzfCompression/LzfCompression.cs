@@ -27,10 +27,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <returns>Number of compressed bytes, 0 when they do not fit into output</returns>
         public int CompressToBuffer(byte[] input, int inputLength, byte[] output)
         {
-            if (input == null || output == null || inputLength < 0 || inputLength > input.Length)
-            {
-                throw new ArgumentException("Invalid LZF buffers");
-            }
             for (int i = 0; i < HASH_SIZE; i++)
             {
                 m_hashTable[i] = -1;

@@ -135,10 +135,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="spectrumParams">The spectrum parameters</param>
         public void AddElement(SpectrumParams spectrumParams)
             {
-            if (spectrumParams == null)
-                {
-                throw new ArgumentNullException("spectrumParams");
-                }
             m_SpectrumParams.Add(spectrumParams);
             }
 

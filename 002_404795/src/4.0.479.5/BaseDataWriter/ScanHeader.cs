@@ -98,10 +98,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="spectrumFormat">The spectrum format</param>
         public void AddElement(SpectrumFormat spectrumFormat)
             {
-            if (spectrumFormat == null)
-                {
-                throw new ArgumentNullException("spectrumFormat");
-                }
             m_SpectrumFormats.Add(spectrumFormat);
             }
 
@@ -209,10 +205,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="pointValueFormat">The point value format</param>
         public void AddElement(PointValueFormat pointValueFormat)
             {
-            if (pointValueFormat == null)
-                {
-                throw new ArgumentNullException("pointValueFormat");
-                }
             m_PointValues.Add(pointValueFormat);
             pointValueFormat.PointID = m_PointValues.Count;
             }
