@@ -315,10 +315,11 @@ namespace Infragistics.Win.UltraWinGrid
             base.OnCellBeginEdit(e);
         }
 
-        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        /// <summary>A click on a check box changes its cell (Mono raises no CurrentCellDirtyStateChanged).</summary>
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
         {
-            base.OnCurrentCellDirtyStateChanged(e);
-            if (IsCurrentCellDirty && CellChange != null)
+            base.OnCellContentClick(e);
+            if (IsCurrentCellInEditMode && CellChange != null)
                 CellChange(this, new CellEventArgs(new UltraGridCell(this, CurrentCell)));
         }
 
