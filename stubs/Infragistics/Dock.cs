@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinDock
 
         public DockAreaPane(DockedLocation location, Guid id) : base(id) { DockedLocation = location; }
 
-        public DockedLocation DockedLocation { get; private set; }
+        internal DockedLocation DockedLocation { get; private set; }
         public PaneSettings DefaultPaneSettings { get { return m_DefaultPaneSettings; } }
         public Guid DockedBefore { get; set; }
         public List<DockablePaneBase> Panes { get { return m_Panes; } }
