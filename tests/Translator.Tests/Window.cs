@@ -92,16 +92,6 @@ namespace Translator.Tests
             return Tree.GetNodeByKey(key);
         }
 
-        /// <summary>Names of the nodes under a node (no placeholder nodes).</summary>
-        public static List<string> Children(UltraTreeNode node)
-        {
-            List<string> names = new List<string>();
-            foreach (UltraTreeNode child in node.Nodes)
-                names.Add(child.Text);
-            names.Sort(StringComparer.Ordinal);
-            return names;
-        }
-
         /// <summary>Clicks a node of the file browser (selects it alone).</summary>
         public void Select(string key)
         {
