@@ -242,13 +242,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <summary>
         /// Profile, peak or both, as the translation parameters ask
         /// </summary>
-        private ProfileTranslationMode GetProfileTranslationMode(IWiffTranslationParams transParams)
+        private WiffReadWrapper.ProfileTranslationMode GetProfileTranslationMode(IWiffTranslationParams transParams)
         {
             if (transParams.TranslateProfileAndPeak)
-                return ProfileTranslationMode.ProfileAndPeak;
+                return WiffReadWrapper.ProfileTranslationMode.ProfileAndPeak;
             if (transParams.PeakDetectProfileData)
-                return ProfileTranslationMode.OnlyPeak;
-            return ProfileTranslationMode.ProfileOnly;
+                return WiffReadWrapper.ProfileTranslationMode.OnlyPeak;
+            return WiffReadWrapper.ProfileTranslationMode.ProfileOnly;
         }
     }
 }

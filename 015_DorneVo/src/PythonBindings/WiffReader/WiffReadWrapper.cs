@@ -14,16 +14,6 @@ using ErrorResources;
 
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
-    // profile translation
-    [Flags]
-    public enum ProfileTranslationMode
-    {
-        Unspecified = 0,
-        ProfileOnly = 1,
-        OnlyPeak = 2,
-        ProfileAndPeak = 4
-    };
-
     class WiffReadWrapper : DisposableBase
     {
         // Device Types
@@ -89,6 +79,16 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
         private string m_wiffFileName = String.Empty;
         private int m_CurrentExpt = -1;
+
+        // profile translation
+        [Flags]
+        internal enum ProfileTranslationMode
+        {
+            Unspecified = 0,
+            ProfileOnly = 1,
+            OnlyPeak = 2,
+            ProfileAndPeak = 4
+        };
 
         ProfileTranslationMode m_ProfileTranslationMode;
         private bool m_TranslateInProfileFormat;
