@@ -91,8 +91,23 @@ namespace ChemStation.Tests
             {
                 // the first scan record's polarity: from the last row of msacqinf.reg's Signals table
                 reader.BaseStream.Seek(28, SeekOrigin.Begin);
-                reader.BaseStream.Seek(reader.ReadInt32() + 60, SeekOrigin.Begin);
+                int record = reader.ReadInt32();
+                reader.BaseStream.Seek(record + 60, SeekOrigin.Begin);
                 Assert.Equal((int)IonPolarity.Negative, reader.ReadInt32());
+                // each scan's spectrum in MSPeak.bin: the m/z values, then the abundances of the .MS file (doubles)
+                byte[] peaks = File.ReadAllBytes(Path.Combine(AcqData, "MSPeak.bin"));
+                double[][] expected = { new double[] { 150.1, 300.2, 450.3, 1200, 5000, 800 }, new double[] { 151.1, 301.2, 900, 7000 } };
+                for (int scan = 0; scan < expected.Length; scan++)
+                {
+                    reader.BaseStream.Seek(record + 132 * scan + 84, SeekOrigin.Begin);
+                    long offset = reader.ReadInt64();
+                    reader.ReadInt32();
+                    Assert.Equal(expected[scan].Length, 2 * reader.ReadInt32());
+                    for (int i = 0; i < expected[scan].Length; i++)
+                    {
+                        Assert.Equal(expected[scan][i], BitConverter.ToDouble(peaks, (int)offset + 8 * i), 4);
+                    }
+                }
             }
             foreach (string file in new[] { "DAD1.cd", "DAD1.sd", "BinPump1.cd" })
             {

@@ -68,13 +68,13 @@ namespace ChemStation.Tests
 
         /// <summary>
         /// A .uv file of spectra (raw counts) from 200 nm in 1 nm steps, one per 0.1 min; old layout (header to 512)
-        /// or unicode (file type 131, header to 4096); records absolute ('A') or delta encoded ('C', 0x8000 escape)
+        /// or unicode (file type 131, header to 4096), with a comment; records absolute ('A') or delta encoded ('C', 0x8000 escape)
         /// </summary>
         public static void Uv(string path, bool unicode, bool delta, double scale, params int[][] spectra)
         {
             byte[] header = Header(unicode ? 4096 : 512, unicode ? 131 : 31, unicode, 0, 6000 * spectra.Length);
-            if (unicode) { BEDouble(header, 3085, scale); PascalU(header, 3093, "mAU"); }
-            else { BEDouble(header, 318, scale); Pascal(header, 326, "mAU"); }
+            if (unicode) { BEDouble(header, 3085, scale); PascalU(header, 3093, "mAU"); PascalU(header, 3136, "uv comment"); }
+            else { BEDouble(header, 318, scale); Pascal(header, 326, "mAU"); Pascal(header, 344, "uv comment"); }
             List<byte> file = new List<byte>(header);
             for (int s = 0; s < spectra.Length; s++)
             {

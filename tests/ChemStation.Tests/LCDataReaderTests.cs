@@ -63,6 +63,7 @@ namespace ChemStation.Tests
             Assert.Equal(3, reader.GetSpecWLs(0, out wavelengths));
             Assert.Equal(new[] { 200.0, 201, 202 }, wavelengths);
             Assert.Equal("LC sample", reader.SampleName);
+            Assert.Equal("uv comment", reader.Comments);
         }
 
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>

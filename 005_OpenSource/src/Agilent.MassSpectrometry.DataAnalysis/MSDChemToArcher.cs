@@ -331,13 +331,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 SIMspectrumFormat.FormatId = iFormatId;
                 PointValueFormat pointValueFormatSIM1 = new PointValueFormat();
                 pointValueFormatSIM1.Type = DataValueType.MZ;
-                pointValueFormatSIM1.DataType = DataFileValueDataType.Float;
+                pointValueFormatSIM1.DataType = DataFileValueDataType.Double;
                 pointValueFormatSIM1.StorageScheme = PointValueStorageScheme.Contiguous;// all MZ values are written first then intensity values are written
                 pointValueFormatSIM1.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatSIM1, 0);
                 PointValueFormat pointValueFormatSIM2 = new PointValueFormat();
                 pointValueFormatSIM2.Type = DataValueType.Intensity;
-                pointValueFormatSIM2.DataType = DataFileValueDataType.Float;
+                pointValueFormatSIM2.DataType = DataFileValueDataType.Double;
                 pointValueFormatSIM2.StorageScheme = PointValueStorageScheme.Contiguous;
                 pointValueFormatSIM2.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatSIM2, 1);
@@ -360,13 +360,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 normalScanpectrumFormat.FormatId = iFormatId;
                 PointValueFormat pointValueFormatNormal1 = new PointValueFormat();
                 pointValueFormatNormal1.Type = DataValueType.MZ;
-                pointValueFormatNormal1.DataType = DataFileValueDataType.Float;
+                pointValueFormatNormal1.DataType = DataFileValueDataType.Double;
                 pointValueFormatNormal1.StorageScheme = PointValueStorageScheme.Contiguous;// all MZ values are written first then intensity values are written
                 pointValueFormatNormal1.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatNormal1, 0);
                 PointValueFormat pointValueFormatNormal2 = new PointValueFormat();
                 pointValueFormatNormal2.Type = DataValueType.Intensity;
-                pointValueFormatNormal2.DataType = DataFileValueDataType.Float;
+                pointValueFormatNormal2.DataType = DataFileValueDataType.Double;
                 pointValueFormatNormal2.StorageScheme = PointValueStorageScheme.Contiguous;
                 pointValueFormatNormal2.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatNormal2, 1);
@@ -388,13 +388,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 normalScanpectrumFormat.FormatId = iFormatId;
                 PointValueFormat pointValueFormatNormal1 = new PointValueFormat();
                 pointValueFormatNormal1.Type = DataValueType.MZ;
-                pointValueFormatNormal1.DataType = DataFileValueDataType.Float;
+                pointValueFormatNormal1.DataType = DataFileValueDataType.Double;
                 pointValueFormatNormal1.StorageScheme = PointValueStorageScheme.Contiguous;// all MZ values are written first then intensity values are written
                 pointValueFormatNormal1.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatNormal1, 0);
                 PointValueFormat pointValueFormatNormal2 = new PointValueFormat();
                 pointValueFormatNormal2.Type = DataValueType.Intensity;
-                pointValueFormatNormal2.DataType = DataFileValueDataType.Float;
+                pointValueFormatNormal2.DataType = DataFileValueDataType.Double;
                 pointValueFormatNormal2.StorageScheme = PointValueStorageScheme.Contiguous;
                 pointValueFormatNormal2.ScaleFactor = 1;
                 pointValueFormats.SetValue(pointValueFormatNormal2, 1);

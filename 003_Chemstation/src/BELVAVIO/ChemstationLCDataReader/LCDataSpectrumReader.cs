@@ -371,7 +371,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 						m_FileHeader.ScaleFactor = Utilities.SwapDouble(m_binaryReader.ReadBytes(8));
 						m_FileHeader.Units       = Utilities.PascalUToCString(m_binaryReader.ReadBytes(40 + 1));
 						m_FileHeader.Detector    = Utilities.Swap16(m_binaryReader.ReadInt16());
-						m_FileHeader.MiscInfo    = Utilities.PascalToCString(m_binaryReader.ReadBytes(510 + 1));
+						m_FileHeader.MiscInfo    = Utilities.PascalUToCString(m_binaryReader.ReadBytes(510 + 1));
 						string tmpStr = Utilities.PascalToCString(m_binaryReader.ReadBytes(448 + 1));
 					}
 					//read the spectra
