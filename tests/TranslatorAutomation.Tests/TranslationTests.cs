@@ -43,13 +43,16 @@ namespace TranslatorAutomation.Tests
             Assert.False(Directory.Exists(Path.Combine(m_DotD, "AcqData")));
         }
 
-        [Fact]
-        public void WithoutDestinationTranslatesInsideTheSource()
+        [Theory]
+        [InlineData("")]
+        [InlineData("/")]
+        public void WithoutDestinationTranslatesInsideTheSource(string trailingSeparator)
         {
             string output;
-            Assert.Equal(0, TranslatorAutomationTests.Run(out output, "/t:cs", "/s:" + m_DotD));
+            Assert.Equal(0, TranslatorAutomationTests.Run(out output, "/t:cs", "/s:" + m_DotD + trailingSeparator));
 
             Assert.True(File.Exists(Path.Combine(m_DotD, "AcqData", "MSScan.bin")), output);
+            Assert.True(File.Exists(Path.Combine(m_DotD, "MSD1.MS")));
         }
 
         [Fact]

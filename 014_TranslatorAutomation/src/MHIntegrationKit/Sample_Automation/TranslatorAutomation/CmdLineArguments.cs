@@ -82,7 +82,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             break;
 
                         case "/s":
-                            m_SourceFilePath = swtchVal.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
+                            m_SourceFilePath = swtchVal.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
                             break;
 
                         case "/d":
