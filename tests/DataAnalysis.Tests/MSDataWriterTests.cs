@@ -268,26 +268,55 @@ namespace DataAnalysis.Tests
             Assert.Equal("The MS storage mode is not supported.", ex.Message);
         }
 
-        [Fact]
-        public void WriteData_CompressedProfile_StoresDeflatedValues()
+        [Theory]
+        [InlineData(CompressionScheme.GZip)]
+        [InlineData(CompressionScheme.LZF)]
+        public void WriteData_CompressedProfile_StoresCompressedValues(CompressionScheme compressionScheme)
         {
             ScanHeader scanHeader = NewScanHeader();
-            scanHeader.GetElement(PROFILE_FORMAT).CompressionScheme = CompressionScheme.GZip;
-            BaseDataWriter writer = NewWriterReadyForData("gzip.d", scanHeader);
-            BinaryFileInfo scan;
+            scanHeader.GetElement(PROFILE_FORMAT).CompressionScheme = compressionScheme;
+            BaseDataWriter writer = NewWriterReadyForData("compressed.d", scanHeader);
+            BinaryFileInfo shortScan;
             ScanDetails record;
-            NewScan(3, 0.5, out scan, out record);
+            NewScan(3, 0.5, out shortScan, out record);
+            // a long profile of measured (incompressible) intensities
+            Random random = new Random(7);
+            int[] intensities = new int[1200];
+            double[] mz = new double[intensities.Length];
+            for (int i = 0; i < intensities.Length; i++)
+            {
+                intensities[i] = random.Next();
+                mz[i] = 100.0 + 0.5 * i;
+            }
+            BinaryFileInfo scan = new BinaryFileInfo();
+            scan.SetScanData(PROFILE_FORMAT, DataValueType.MZ, mz);
+            scan.SetScanData(PROFILE_FORMAT, DataValueType.Intensity, intensities);
+            scan.SetScanData(PEAK_FORMAT, DataValueType.MZ, shortScan.GetScanData(PEAK_FORMAT, DataValueType.MZ));
+            scan.SetScanData(PEAK_FORMAT, DataValueType.Intensity, shortScan.GetScanData(PEAK_FORMAT, DataValueType.Intensity));
             writer.WriteData(new[] { scan }, new[] { record });
             writer.EndWritingData();
             writer.EndStoringData();
 
             SpectrumParams profile = record.GetElementByIndex(0);
-            Assert.Equal(2 * 8 + 4 * 4, profile.UncompressedByteCount);
-            Assert.Equal(4, profile.PointCount);
-            byte[] profileBin = File.ReadAllBytes(Path.Combine(m_TempDir, "gzip.d", "AcqData", "MSProfile.bin"));
-            byte[] values = new byte[profile.UncompressedByteCount];
+            Assert.Equal(2 * 8 + 4 * intensities.Length, profile.UncompressedByteCount);
+            Assert.Equal(intensities.Length, profile.PointCount);
+            byte[] profileBin = File.ReadAllBytes(Path.Combine(m_TempDir, "compressed.d", "AcqData", "MSProfile.bin"));
+            byte[] values = compressionScheme == CompressionScheme.LZF
+                ? LzfDecompress(profileBin, (int)profile.SpectrumOffset, profile.ByteCount, profile.UncompressedByteCount)
+                : Inflate(profileBin, (int)profile.SpectrumOffset, profile.ByteCount, profile.UncompressedByteCount);
+            Assert.Equal(100.0, BitConverter.ToDouble(values, 0));
+            Assert.Equal(0.5, BitConverter.ToDouble(values, 8));
+            for (int i = 0; i < intensities.Length; i++)
+            {
+                Assert.Equal(intensities[i], BitConverter.ToInt32(values, 16 + 4 * i));
+            }
+        }
+
+        private static byte[] Inflate(byte[] data, int offset, int count, int length)
+        {
+            byte[] values = new byte[length];
             using (System.IO.Compression.DeflateStream inflater = new System.IO.Compression.DeflateStream(
-                new MemoryStream(profileBin, (int)profile.SpectrumOffset, profile.ByteCount), System.IO.Compression.CompressionMode.Decompress))
+                new MemoryStream(data, offset, count), System.IO.Compression.CompressionMode.Decompress))
             {
                 int read = 0;
                 while (read < values.Length)
@@ -297,10 +326,37 @@ namespace DataAnalysis.Tests
                     read += n;
                 }
             }
-            Assert.Equal(100.0, BitConverter.ToDouble(values, 0));
-            Assert.Equal(0.5, BitConverter.ToDouble(values, 8));
-            Assert.Equal(30, BitConverter.ToInt32(values, 16));
-            Assert.Equal(40, BitConverter.ToInt32(values, 28));
+            return values;
+        }
+
+        /// <summary>LZF: literal runs "000LLLLL" + L+1 bytes; back references "LLLooooo [L-7] oooooooo" copying L+2 bytes from o+1 behind.</summary>
+        private static byte[] LzfDecompress(byte[] data, int offset, int count, int length)
+        {
+            byte[] values = new byte[length];
+            int outPos = 0;
+            for (int inPos = offset; inPos < offset + count; )
+            {
+                int control = data[inPos++];
+                if (control < 32)
+                {
+                    Array.Copy(data, inPos, values, outPos, control + 1);
+                    inPos += control + 1;
+                    outPos += control + 1;
+                    continue;
+                }
+                int copyLength = control >> 5;
+                if (copyLength == 7)
+                {
+                    copyLength += data[inPos++];
+                }
+                int reference = outPos - ((control & 0x1f) << 8) - data[inPos++] - 1;
+                for (int i = 0; i < copyLength + 2; i++)
+                {
+                    values[outPos++] = values[reference + i];
+                }
+            }
+            Assert.Equal(length, outPos);
+            return values;
         }
     }
 }

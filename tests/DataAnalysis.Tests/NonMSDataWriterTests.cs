@@ -96,7 +96,7 @@ namespace DataAnalysis.Tests
             nonMS.BeginWritingNonMSDataForDevice(Dad());
             nonMS.AddSignal("DAD1 A", "Sig=254,4", 0.0, 0.5, "mAU", new double[] { 1, 2, 3 });
             nonMS.AddChromatogram("Pressure", "Pump pressure", 0.1, 1.0, "bar", new double[] { 100, 101 });
-            nonMS.AddSpectrum(0.5, 2.0, 190.0, new double[] { 5, 6, 7, 8 });
+            nonMS.AddSpectrum(0.5, 2.0, 190.0, new double[] { 6, 5, 8, 7 });
             nonMS.EndWritingNonMSDataForDevice();
             ((IBaseDataWriter)m_Writer).EndStoringData();
 
@@ -114,14 +114,19 @@ namespace DataAnalysis.Tests
             }
             Assert.Equal(new double[] { 0.0, 0.5, 1, 2, 3, 0.1, 1.0, 100, 101 }, ReadDoubles(cg, 68, 9));
 
-            // Spectrum directory (.sd) holds one scan record; the spectrum (.sp) its x start, period and values.
+            // Spectrum directory (.sd) holds one scan record with the spectrum's smallest and largest value;
+            // the spectrum (.sp) its x start, period and values.
             using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(m_AcqData, "DAD1.sd"))))
             {
                 Assert.Equal(514, reader.ReadInt32());
-                reader.BaseStream.Seek(4 + 64 + 4 + 4 + 4, SeekOrigin.Begin);
+                reader.BaseStream.Seek(4 + 64 + 4 + 4, SeekOrigin.Begin);
+                int scanRecordOffset = reader.ReadInt32();
                 Assert.Equal(1, reader.ReadInt32());
+                reader.BaseStream.Seek(scanRecordOffset + 64, SeekOrigin.Begin);   // scan id to MaxX
+                Assert.Equal(5.0, reader.ReadDouble());
+                Assert.Equal(8.0, reader.ReadDouble());
             }
-            Assert.Equal(new double[] { 190.0, 2.0, 5, 6, 7, 8 }, ReadDoubles(Path.Combine(m_AcqData, "DAD1.sp"), 68, 6));
+            Assert.Equal(new double[] { 190.0, 2.0, 6, 5, 8, 7 }, ReadDoubles(Path.Combine(m_AcqData, "DAD1.sp"), 68, 6));
 
             XmlDocument devices = new XmlDocument();
             devices.Load(Path.Combine(m_AcqData, "Devices.xml"));

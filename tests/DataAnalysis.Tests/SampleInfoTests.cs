@@ -56,7 +56,7 @@ namespace DataAnalysis.Tests
             Directory.Delete(Path.Combine(m_DataFile, "AcqData"));
             ApplicationException ex = Assert.Throws<ApplicationException>(
                 () => Save(m_DataFile, "AcqData", new[] { "Sample Name" }, null));
-            Assert.StartsWith("Path {0} could not be found", ex.Message);
+            Assert.Equal("Path " + Path.Combine(m_DataFile, "AcqData") + " could not be found.", ex.Message);
         }
 
         public static TheoryData<string, string[], string[]> BadSaveArguments => new TheoryData<string, string[], string[]>

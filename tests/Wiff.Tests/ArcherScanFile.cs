@@ -11,6 +11,7 @@ namespace Wiff.Tests
         public int ByteCount;
         public int PointCount;
         public int UncompressedByteCount;
+        public double MaxX;
     }
 
     /// <summary>One scan record of MSScan.bin, as the WIFF schema (WiffMSScan.xsd) lays it out.</summary>
@@ -79,7 +80,9 @@ namespace Wiff.Tests
                         spectrum.ByteCount = reader.ReadInt32();
                         spectrum.PointCount = reader.ReadInt32();
                         spectrum.UncompressedByteCount = reader.ReadInt32();
-                        reader.ReadBytes(32);           // MinX, MaxX, MinY, MaxY
+                        reader.ReadDouble();            // MinX
+                        spectrum.MaxX = reader.ReadDouble();
+                        reader.ReadBytes(16);           // MinY, MaxY
                         scan.Spectra.Add(spectrum);
                     }
                     Scans.Add(scan);

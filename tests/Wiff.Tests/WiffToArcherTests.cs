@@ -81,6 +81,7 @@ namespace Wiff.Tests
             scans.ReadProfile(scans.Scans[0].Spectra[0], out xStart, out xInterval, out intensities);
             Assert.Equal(100.0, xStart, 9);
             Assert.Equal(0.1, xInterval, 9);
+            Assert.Equal(101.4, scans.Scans[0].Spectra[0].MaxX, 9);
             Assert.Equal(new int[] { 0, 10, 50, 10, 0, 0, 20, 80, 20, 0, 0, 5, 30, 5, 0 }, intensities);
             double[] mz;
             float[] heights;

@@ -1722,7 +1722,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
                         if (m_lzfCompression == null) {
                             m_lzfCompression = new LzfCompression();
                         }
-                        byte[] temp = new byte[tempStataArray.Length + 100];
+                        byte[] temp = new byte[tempStataArray.Length + tempStataArray.Length / 32 + 100];
 
                         int size = m_lzfCompression.CompressToBuffer(tempStataArray, tempStataArray.Length, temp);
                         compressedArray = new byte[size];

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 
 namespace Agilent.MassSpectrometry.Acquisition
 {
@@ -74,8 +75,8 @@ namespace Agilent.MassSpectrometry.Acquisition
             m_PointCount = YArray.GetLength(0);
             m_MinX = XStart;
             m_MaxX = XStart + (m_PointCount - 1) * SamplingPeriod;
-            m_MinY = YArray[0];
-            m_MaxY = YArray[m_PointCount-1];
+            m_MinY = YArray.Min();
+            m_MaxY = YArray.Max();
             m_XStart = XStart;        // This and the next statment are used only when we write the spectrum to the Spec file
             m_YArray = YArray;
 

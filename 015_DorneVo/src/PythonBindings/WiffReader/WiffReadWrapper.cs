@@ -707,7 +707,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
                         // set the spec X min max values
                         specXMinMaxValues[0].minVal = mzValues[0];
-                        specXMinMaxValues[0].maxVal = mzValues[mzValues.Length - 1];
+                        specXMinMaxValues[0].maxVal = mzIntTemp[mzIntTemp.Length - 1] * m_binWidth;
                     }
                 }
                 scanData.SetScanData(m_specFormatForProfile, isPriScan, DataValueType.XIntervalStart, mzValues);

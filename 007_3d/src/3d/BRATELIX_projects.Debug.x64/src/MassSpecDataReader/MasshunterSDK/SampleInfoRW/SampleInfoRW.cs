@@ -383,7 +383,7 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                 String sProcessingPath = null;
                 if (String.IsNullOrEmpty(ProcessingMode))
                 {
-                    throw new ApplicationException(Properties.Resources.IDS_PATHNOTFOUND);
+                    throw new ApplicationException(String.Format(CultureInfo.CurrentUICulture, Properties.Resources.IDS_PATHNOTFOUND, DataFilePath));
                 }
                 else
                 {
@@ -392,7 +392,7 @@ namespace Agilent.MSAcquisition.SampleInfoRW
 
                 if (!Directory.Exists(sProcessingPath))
                 {
-                   throw new ApplicationException(Properties.Resources.IDS_PATHNOTFOUND);
+                   throw new ApplicationException(String.Format(CultureInfo.CurrentUICulture, Properties.Resources.IDS_PATHNOTFOUND, sProcessingPath));
                 }
 
                 //full path to the sample information file
