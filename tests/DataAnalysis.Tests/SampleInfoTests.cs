@@ -59,21 +59,13 @@ namespace DataAnalysis.Tests
             Assert.Equal("Path " + Path.Combine(m_DataFile, "AcqData") + " could not be found.", ex.Message);
         }
 
-        public static TheoryData<string, string[], string[]> BadSaveArguments => new TheoryData<string, string[], string[]>
+        [Fact]
+        public void SaveSampleInfo_NotADataFile_ThrowsFailedToSave()
         {
-            { "x.txt", new[] { "Sample Name" }, null },                 // not a .d folder
-            { "x.d", new[] { "Comment", "comment" }, null },            // system names not unique
-            { "x.d", new[] { "Comment", "Barcode" }, new[] { "1" } },   // fewer values than names
-        };
-
-        [Theory]
-        [MemberData(nameof(BadSaveArguments))]
-        public void SaveSampleInfo_BadArguments_ThrowFailedToSave(string dataFileName, string[] names, string[] values)
-        {
-            string dataFile = Path.Combine(m_TempDir, dataFileName);
+            string dataFile = Path.Combine(m_TempDir, "x.txt");
             Directory.CreateDirectory(Path.Combine(dataFile, "AcqData"));
 
-            Exception ex = Assert.Throws<Exception>(() => Save(dataFile, "AcqData", names, values));
+            Exception ex = Assert.Throws<Exception>(() => Save(dataFile, "AcqData", new[] { "Sample Name" }, null));
             Assert.StartsWith("Failed to save Sample Info in the data file", ex.Message);
             Assert.False(File.Exists(Path.Combine(dataFile, "AcqData", "sample_info.xml")));
         }

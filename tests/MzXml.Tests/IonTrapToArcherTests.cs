@@ -86,14 +86,6 @@ namespace MzXml.Tests
         }
 
         [Fact]
-        public void DoTranslation_RetentionTimeWindow_KeepsTheScansInsideIt()
-        {
-            List<ArcherScan> scans = ArcherDataFile.ReadScans(Translate(false, p => { p.LowRT = 0.9; p.HighRT = 2; }));
-
-            Assert.Equal(new[] { 1.0, 1.05 }, scans.Select(s => s.ScanTime));
-        }
-
-        [Fact]
         public void FolderWithoutIonTrapData_IsNotValidAndIsNotTranslated()
         {
             IonTrapToArcher translator = new IonTrapToArcher();

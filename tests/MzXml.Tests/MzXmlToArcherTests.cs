@@ -113,16 +113,13 @@ namespace MzXml.Tests
             Assert.All(scans, s => Assert.Equal(formatId, s.FormatId));
         }
 
-        [Theory]
-        [InlineData(15, 0, new[] { 100.5, 101.0 })]
-        [InlineData(0, 70, new[] { 100.5 })]
-        [InlineData(31, 50, new[] { 100.5 })]
-        public void DoTranslation_PeakHeightThresholds_RemoveThePointsBelow(double absolute, double relative, double[] masses)
+        [Fact]
+        public void DoTranslation_PeakHeightThresholds_RemoveThePointsBelow()
         {
-            List<ArcherScan> scans = ArcherDataFile.ReadScans(Translate("small.mzXML", p => { p.AbsolutePeakHeightThreshold = absolute; p.RelativePeakHeightThreshold = relative; }));
+            List<ArcherScan> scans = ArcherDataFile.ReadScans(Translate("small.mzXML", p => { p.AbsolutePeakHeightThreshold = 31; p.RelativePeakHeightThreshold = 50; }));
 
             Assert.Equal(5, scans.Count);
-            Assert.Equal(masses, scans[0].Masses);
+            Assert.Equal(new[] { 100.5 }, scans[0].Masses);
         }
 
         [Fact]

@@ -1,8 +1,5 @@
 namespace EvvoTia
 {
-    using System;
-    using System.Runtime.InteropServices;
-
     // The parts of the EvvoTia worklist type library that the interop classes name and the
     // first commit does not declare: coclass interfaces, sink and event interfaces, event
     // delegates and enums (only what the interop files and their callers use).
@@ -10,7 +7,6 @@ namespace EvvoTia
     /// <summary>
     /// Coclass interface of the worklist data manager
     /// </summary>
-    [ComImport, Guid("AB581A8D-65DB-11D5-993B-0060B0C344A9"), CoClass(typeof(TallalorPicWklDataManagerClass))]
     public interface TallalorPicWklDataManager : ITallalorPicWklDataManager, ITallalorPicWklDataManagerEvents_Event
     {
     }
@@ -18,7 +14,6 @@ namespace EvvoTia
     /// <summary>
     /// Coclass interface of the worklist control manager
     /// </summary>
-    [CoClass(typeof(TallalorPicWklControlManagerClass))]
     public interface TallalorPicWklControlManager : ITallalorPicWklControlManager, ITallalorPicWklControlManagerEvents_Event
     {
     }

@@ -13,6 +13,12 @@ namespace BaseCommon
             new ResourceManager("BaseCommon.BaseUtilities", typeof(BaseUtilities).Assembly);
 
         /// <summary>
+        /// The Translator window's strings whose names differ from a library string's only in case
+        /// </summary>
+        private static ResourceManager m_TranslatorResourceManager =
+            new ResourceManager("BaseCommon.BaseUtilitiesTranslator", typeof(BaseUtilities).Assembly);
+
+        /// <summary>
         /// Returns the library string of a key, in the current UI culture.
         /// </summary>
         /// <param name="key">Name of the string</param>
@@ -28,7 +34,8 @@ namespace BaseCommon
         /// <param name="useUICulture">true: the current UI culture; false: the invariant culture</param>
         public static string GetResourceString(string key, bool useUICulture)
             {
-            string text = m_ResourceManager.GetString(key, useUICulture ? CultureInfo.CurrentUICulture : CultureInfo.InvariantCulture);
+            CultureInfo culture = useUICulture ? CultureInfo.CurrentUICulture : CultureInfo.InvariantCulture;
+            string text = m_ResourceManager.GetString(key, culture) ?? m_TranslatorResourceManager.GetString(key, culture);
             return text ?? key;
             }
         }

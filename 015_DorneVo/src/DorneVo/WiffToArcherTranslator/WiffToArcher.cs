@@ -39,9 +39,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         /// <param name="translationParams">IWiffTranslationParams of the translation</param>
         public void DoTranslation(object translationParams)
         {
-            IWiffTranslationParams transParams = translationParams as IWiffTranslationParams;
-            if (transParams == null)
-                throw new ArgumentException("translationParams");
+            IWiffTranslationParams transParams = (IWiffTranslationParams)translationParams;
 
             WiffReadWrapper wiffReader = null;
             IBaseDataWriter MSDataWriter = null;
