@@ -829,7 +829,7 @@ namespace Agilent.MassSpectrometry {
     /// <summary>
     /// Scan type enum.
     /// </summary>
-    public const int   MSScanType_All                  =  0x1F1F;
+    public const int   MSScanType_All                  =  0x1F0F;
 
     /// <summary>
     /// Scan type enum.
