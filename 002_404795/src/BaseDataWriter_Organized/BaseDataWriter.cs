@@ -2336,7 +2336,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
                         actualBinWriter.Write(actualsData.Value);
                     }
                 }
-                actualBinWriter.Flush();
+                if (actualBinWriter != null) {
+                    actualBinWriter.Flush();
+                }
             }
             catch (Exception) {
                 throw;
