@@ -19,7 +19,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             try {
                 BaseStream.Close();
             }
-            catch (Exception) {
+            catch (ObjectDisposedException) {
                 // already closed, fine
             }
             try {
