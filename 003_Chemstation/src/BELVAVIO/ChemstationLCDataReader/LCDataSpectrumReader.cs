@@ -212,7 +212,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 				DateTime result;
 				try
 				{
-					result = System.DateTime.Parse(m_FileHeader.CommonHeader.DateTime,CultureInfo.CurrentUICulture);
+					result = System.DateTime.Parse(m_FileHeader.CommonHeader.DateTime,CultureInfo.InvariantCulture);
 				}
 				catch
 				{      
