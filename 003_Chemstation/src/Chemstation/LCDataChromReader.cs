@@ -178,7 +178,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 				System.DateTime datetime = new System.DateTime();
 				try
 				{
-					datetime = System.DateTime.Parse(m_ChromFileHeader.DateTime, CultureInfo.CurrentUICulture);
+					datetime = System.DateTime.Parse(m_ChromFileHeader.DateTime, CultureInfo.InvariantCulture);
 				}
                 catch
 				{
