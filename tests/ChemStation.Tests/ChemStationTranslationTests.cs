@@ -133,6 +133,29 @@ namespace ChemStation.Tests
         }
 
         [Fact]
+        public void Translate_ScanWithARepeatedMz_MovesItJustPastThePreviousOneWithoutAbundance()
+        {
+            DotDBuilder.MS(Path.Combine(m_DotD, "MSD1.MS"),
+                new KeyValuePair<int, double[]>(6000, new double[] { 150.1, 1200, 150.1, 900, 150.5, 800 }),
+                new KeyValuePair<int, double[]>(12000, new double[] { 151.1, 900 }));
+            DotDBuilder.Settings(m_DotD);
+
+            Translate(false);
+
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(AcqData, "MSScan.bin"))))
+            {
+                reader.BaseStream.Seek(28, SeekOrigin.Begin);
+                reader.BaseStream.Seek(reader.ReadInt32() + 84, SeekOrigin.Begin);
+                byte[] peaks = File.ReadAllBytes(Path.Combine(AcqData, "MSPeak.bin"));
+                int offset = (int)reader.ReadInt64();
+                double[] mz = { BitConverter.ToDouble(peaks, offset), BitConverter.ToDouble(peaks, offset + 8), BitConverter.ToDouble(peaks, offset + 16) };
+                Assert.True(mz[0] < mz[1] && mz[1] < mz[0] + 1e-9, string.Join(" ", mz));
+                Assert.Equal(150.5, mz[2], 4);
+                Assert.Equal(0, BitConverter.ToDouble(peaks, offset + 32));
+            }
+        }
+
+        [Fact]
         public void Translate_MSOnlyDotD_WritesNoLCDevices()
         {
             WriteMS();

@@ -252,6 +252,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             }
             catch (Exception)
             {
+                throw;
             }
         }
         private void VerifySpectralRecordCounts()
@@ -457,7 +458,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             {
                 if (dPrevMZ >= dMZ[i] && i < iLength)
                 {
-                    dMZ[i] = dPrevMZ + 1;
+                    dMZ[i] = NextUp(dPrevMZ);
                     dIntensity[i] = 0;
                 }
                 dPrevMZ = dMZ[i];
@@ -481,6 +482,16 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
                 dTIC += dIntensity[i];
             }
+        }
+
+        private static double NextUp(double value)
+        {
+            if (value == 0)
+            {
+                return double.Epsilon;
+            }
+            long bits = BitConverter.DoubleToInt64Bits(value);
+            return BitConverter.Int64BitsToDouble(value > 0 ? bits + 1 : bits - 1);
         }
 
         internal class MSDataStructure
