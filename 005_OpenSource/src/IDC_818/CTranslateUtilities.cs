@@ -423,7 +423,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                     storedType = StoredDataType.Spectra;
                                     break;
                                 case "Chromatograms":
-                                    storedType = StoredDataType.Spectra;
+                                    storedType = StoredDataType.Chromatograms;
                                     break;
                                 case "InstrumentCurves":
                                     storedType = StoredDataType.InstrumentCurves;
