@@ -57,7 +57,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
           m_FH3 = null;
           if (m_fileStream != null)
           {
-              m_binaryReader.Close();
+              if (m_binaryReader != null)
+                  m_binaryReader.Close();
               m_fileStream.Close();
           }
       }
@@ -172,27 +173,27 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             m_FH3.m_stDateTime.Read(m_binaryReader);
             m_FH3.m_iTimeZone = m_binaryReader.ReadInt32();
             m_FH3.m_dwLanguageID = m_binaryReader.ReadUInt32();
-            m_FH3.m_wstrFileString = m_binaryReader.ReadChars(40).ToString();
-            m_FH3.m_wstrInstModel = m_binaryReader.ReadChars(64).ToString();
-            m_FH3.m_wstrInlet = m_binaryReader.ReadChars(20).ToString();
-            m_FH3.m_wstrMethPath = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrMethName = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrTuneFilePath = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrTuneFileName = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrDataFilePath = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrDataFileName = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrComputerName = m_binaryReader.ReadChars(20).ToString();
-            m_FH3.m_wstrUserAcctName = m_binaryReader.ReadChars(20).ToString();
-            m_FH3.m_wstrUserName = m_binaryReader.ReadChars(40).ToString();
-            m_FH3.m_wstrOperator = m_binaryReader.ReadChars(40).ToString();
-            m_FH3.m_wstrExpBarCode = m_binaryReader.ReadChars(80).ToString();
-            m_FH3.m_wstrActBarCode = m_binaryReader.ReadChars(80).ToString();
-            m_FH3.m_wstrDataName = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrMiscInfo = m_binaryReader.ReadChars(255).ToString();
-            m_FH3.m_wstrHashAcq = m_binaryReader.ReadChars(64).ToString();
-            m_FH3.m_wstrHashTune = m_binaryReader.ReadChars(64).ToString();
-            m_FH3.m_wstrHashExtra1 = m_binaryReader.ReadChars(64).ToString();
-            m_FH3.m_wstrHashExtra2 = m_binaryReader.ReadChars(64).ToString();
+            m_FH3.m_wstrFileString = new string(m_binaryReader.ReadChars(40));
+            m_FH3.m_wstrInstModel = new string(m_binaryReader.ReadChars(64));
+            m_FH3.m_wstrInlet = new string(m_binaryReader.ReadChars(20));
+            m_FH3.m_wstrMethPath = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrMethName = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrTuneFilePath = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrTuneFileName = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrDataFilePath = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrDataFileName = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrComputerName = new string(m_binaryReader.ReadChars(20));
+            m_FH3.m_wstrUserAcctName = new string(m_binaryReader.ReadChars(20));
+            m_FH3.m_wstrUserName = new string(m_binaryReader.ReadChars(40));
+            m_FH3.m_wstrOperator = new string(m_binaryReader.ReadChars(40));
+            m_FH3.m_wstrExpBarCode = new string(m_binaryReader.ReadChars(80));
+            m_FH3.m_wstrActBarCode = new string(m_binaryReader.ReadChars(80));
+            m_FH3.m_wstrDataName = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrMiscInfo = new string(m_binaryReader.ReadChars(255));
+            m_FH3.m_wstrHashAcq = new string(m_binaryReader.ReadChars(64));
+            m_FH3.m_wstrHashTune = new string(m_binaryReader.ReadChars(64));
+            m_FH3.m_wstrHashExtra1 = new string(m_binaryReader.ReadChars(64));
+            m_FH3.m_wstrHashExtra2 = new string(m_binaryReader.ReadChars(64));
 
             m_iDirOffsetInBytesZeroBased = m_FH3.m_wLoDirOffset | m_FH3.m_wHiDirOffset << MSDChemDataMSFile.BARCODELEN;
             m_iDataOffsetInBytesZeroBased = m_FH3.m_wLoDataOffset | m_FH3.m_wHiDataOffset << MSDChemDataMSFile.BARCODELEN;
@@ -235,13 +236,13 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 }
                 else if (m_FH1.m_strDateTime.Contains("-"))
                 {
-                    int stdDateStartPos = m_FH1.m_strDateTime.IndexOf("-");
+                    int stdDateStartPos = m_FH1.m_strDateTime.LastIndexOf("-");
                     StdDateTime = m_FH1.m_strDateTime.Substring(0, stdDateStartPos - 1);
                 }
                 //No Variation in date time then used to get the total date
                 else
                 {
-                    StdDateTime = toUniversalTime.ToString();
+                    StdDateTime = toUniversalTime.ToString(CultureInfo.InvariantCulture);
                 }
                 if (!string.IsNullOrEmpty(StdDateTime))
                 {
@@ -354,12 +355,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             // Fr, F, 03/02/2002 16:05:16.1328125  -04:00                 Bolivia
             // Pt, U, 02/03/2002 20:44:12.6484375 -0430                   Venezuela (before 1 May 2007)
             int iOffsetHours = Convert.ToInt32(strDateTime.Substring(index, 3));
-            int iOffsetMinutes = Convert.ToInt32(strDateTime.Substring(index+3));
+            int iOffsetMinutes = (strDateTime[index] == '-' ? -1 : 1) * Convert.ToInt32(strDateTime.Substring(index+3).TrimStart(':', '.'));
             DateTime dt = DateTime.Parse(strDateTime, formatProvider);
             TimeSpan ts;
             bool bDayLightSaving = dt.IsDaylightSavingTime();
             if(bDayLightSaving)
-              ts = new TimeSpan(-iOffsetHours-2, -iOffsetMinutes-2, 0);
+              ts = new TimeSpan(-iOffsetHours-1, -iOffsetMinutes, 0);
             else
               ts = new TimeSpan(-iOffsetHours, -iOffsetMinutes, 0);
             return (dt + ts);
