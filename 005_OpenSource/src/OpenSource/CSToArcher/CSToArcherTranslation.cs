@@ -908,6 +908,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 catch (Exception ex)
                 {
                     Trace.WriteLine(ex.Message);
+                    throw;
                 }
                 finally
                 {
