@@ -7,6 +7,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
    using System.Text.RegularExpressions;
    using System.Xml;
    using System.Diagnostics;
+   using System.Globalization;
 
    // ================================
    // CChemStationMethod
@@ -171,7 +172,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                    continue;
                 }
 
-                CSTimeSegment newSegment = new CSTimeSegment(Convert.ToDouble(GetNodeValue(strElementKey, "Start Time")), nSignal);
+                CSTimeSegment newSegment = new CSTimeSegment(Convert.ToDouble(GetNodeValue(strElementKey, "Start Time"), CultureInfo.InvariantCulture), nSignal);
 
                 int nSlot = 0;
                 bool bExists = false;
@@ -346,7 +347,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                       {
                           strStartTime = chemStationMethod.GetNodeValue(strElementKey, "Start Time");
 
-                          double dStartTime = Convert.ToDouble(strStartTime);
+                          double dStartTime = Convert.ToDouble(strStartTime, CultureInfo.InvariantCulture);
 
                           int nFound = 0;
                           int nSlot = 0;
@@ -439,7 +440,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                   {
                      strStartTime = chemStationMethod.GetNodeValue(strElementKey, "Start Time"); 
 
-                     CSTimeSegment ActiveTimeSegment = new CSTimeSegment(Convert.ToDouble(strStartTime), nSignal);
+                     CSTimeSegment ActiveTimeSegment = new CSTimeSegment(Convert.ToDouble(strStartTime, CultureInfo.InvariantCulture), nSignal);
 
                      int nFound = 0;
                      int nSlot = 0;
@@ -503,7 +504,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             strRetStartTimeValue = ChemStationMethod.GetNodeValue(nodeValue, "Start Time");
             if (strRetStartTimeValue != null)
             {
-                dStartTimeValueInMethodMinutes = Convert.ToDouble(strRetStartTimeValue);
+                dStartTimeValueInMethodMinutes = Convert.ToDouble(strRetStartTimeValue, CultureInfo.InvariantCulture);
                 if (dStartTimeValueInMethodMinutes > currentTimeSegment)
                 {
                     return strPreviousNodeValue;
@@ -548,7 +549,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
               strRetStartTimeValue = ChemStationMethod.GetNodeValue(nodeValue, "Start Time");
               if (strRetStartTimeValue != null)
               {
-                  dStartTimeValueInMethodMinutes = Convert.ToDouble(strRetStartTimeValue);
+                  dStartTimeValueInMethodMinutes = Convert.ToDouble(strRetStartTimeValue, CultureInfo.InvariantCulture);
                   if (dStartTimeValueInMethodMinutes > currentTimeSegment)
                   {
                       return strPreviousNodeValue;
@@ -658,7 +659,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             timeSegmentNode.AppendChild(indexNode);
 
             XmlNode startTimeNode = doc.CreateElement("startTime");
-            startTimeNode.InnerText = String.Format("{0}", ActiveSignalSet.StartTime);
+            startTimeNode.InnerText = String.Format(CultureInfo.InvariantCulture, "{0}", ActiveSignalSet.StartTime);
             timeSegmentNode.AppendChild(startTimeNode);
 
             XmlNode scanSegmentsNode = doc.CreateElement("scanSegments");
@@ -695,7 +696,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     if (strActiveScan == "1")
                     {
                         int nCurrentSegment = 0;
-                        double dCurrentSegment = Convert.ToDouble(GetSIMTimeSegment2(startTimeList, chemStationMethod, ActiveSignalIndex, ActiveSignalSet.StartTime));
+                        double dCurrentSegment = Convert.ToDouble(GetSIMTimeSegment2(startTimeList, chemStationMethod, ActiveSignalIndex, ActiveSignalSet.StartTime), CultureInfo.InvariantCulture);
                         foreach (CSTimeSegment ActiveSignalSet3 in startTimeList)
                         {
                             bool bOption = ActiveSignalSet3.CSActiveSignalGet(ActiveSignalIndex);
@@ -772,7 +773,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     else
                     {
                         int nCurrentSegment = 0;
-                        double dCurrentSegment = Convert.ToDouble(GetScanTimeSegment2(startTimeList, chemStationMethod, ActiveSignalIndex, ActiveSignalSet.StartTime));
+                        double dCurrentSegment = Convert.ToDouble(GetScanTimeSegment2(startTimeList, chemStationMethod, ActiveSignalIndex, ActiveSignalSet.StartTime), CultureInfo.InvariantCulture);
                         foreach (CSTimeSegment ActiveSignalSet3 in startTimeList)
                         {
                             bool bOption = ActiveSignalSet3.CSActiveSignalGet(ActiveSignalIndex);
