@@ -399,13 +399,6 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                 String sampleFilePath = null;
                 sampleFilePath = Path.Combine(sProcessingPath, "sample_info.xml");
 
-                //Delete existing file.
-                if (File.Exists(sampleFilePath))
-                {
-                    File.SetAttributes(sampleFilePath, FileAttributes.Normal);
-                    File.Delete(sampleFilePath);
-                }
-
                 CreateSampleXml( sampleFilePath, ref ArrSystemNames, ref ArrDisplayNames, ref ArrDataValues, ref ArrDataType, ref ArrUnits);
             }
             catch (ApplicationException ex)
@@ -500,7 +493,8 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                         throw new ArgumentException(Properties.Resources.IDS_INVALID_ARGUMENT);
                     }
                     //Unique check for display names
-                    bUnique = IsUniqueValues(ref displayNames);
+                    String[] nonEmptyDisplayNames = Array.FindAll(displayNames, delegate(String s) { return !String.IsNullOrEmpty(s); });
+                    bUnique = IsUniqueValues(ref nonEmptyDisplayNames);
                     if (!bUnique)
                     {
                         throw new Exception(Properties.Resources.IDS_DUPLICATE_DISPLAYNAMES);
@@ -611,6 +605,13 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                     typeNode.AppendChild(nodeDatatype);
                     unitNode.AppendChild(nodeUnit);
                     nIndex1++;
+                }
+
+                //Delete existing file.
+                if (File.Exists(sampleFilePath))
+                {
+                    File.SetAttributes(sampleFilePath, FileAttributes.Normal);
+                    File.Delete(sampleFilePath);
                 }
 
                 //Save the file
@@ -1353,7 +1354,7 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                 DataTypes = new Int32[nArraySize];
                 DataValues = new String[nArraySize];
                 
-                SystemNames[nContentsIndex] = m_XmlDoc.SelectSingleNode("//InstrumentName").Name;
+                SystemNames[nContentsIndex] = "InstrumentName";
                 DataTypes[nContentsIndex] = (Int32)VarEnum.VT_BSTR;
 
                 XmlNode m_XMLinstName = m_XmlDoc.SelectSingleNode("//InstrumentName");
