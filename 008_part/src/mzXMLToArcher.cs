@@ -109,7 +109,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 ms.ScanNumber = ToInt(scan.GetAttribute("num"), 0);
                 ms.MSLevel = ToInt(scan.GetAttribute("msLevel"), 1);
                 ms.Polarity = scan.GetAttribute("polarity") == "-" ? IonPolarity.Negative : IonPolarity.Positive;
-                ms.RetentionTime = XmlConvert.ToTimeSpan(scan.GetAttribute("retentionTime")).TotalMinutes;
+                ms.RetentionTime = scan.HasAttribute("retentionTime") ? XmlConvert.ToTimeSpan(scan.GetAttribute("retentionTime")).TotalMinutes : 0;
                 ms.Centroided = scan.HasAttribute("centroided") ? IsTrue(scan.GetAttribute("centroided")) : runCentroided;
                 XmlElement precursor = ChildElement(scan, "precursorMz");
                 if (precursor != null)

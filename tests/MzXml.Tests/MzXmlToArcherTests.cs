@@ -93,6 +93,15 @@ namespace MzXml.Tests
         }
 
         [Fact]
+        public void DoTranslation_ScanWithoutRetentionTime_IsWrittenAtTimeZero()
+        {
+            List<ArcherScan> scans = ArcherDataFile.ReadScans(Translate("noRetentionTime.mzXML", null));
+
+            Assert.Equal(0.0, Assert.Single(scans).ScanTime);
+            Assert.Equal(new[] { 100.0, 100.5, 101.0 }, scans[0].Masses);
+        }
+
+        [Fact]
         public void DoTranslation_RetentionTimeWindow_KeepsTheScansInsideIt()
         {
             List<ArcherScan> scans = ArcherDataFile.ReadScans(Translate("small.mzXML", p => { p.LowRT = 1.5; p.HighRT = 1.59; }));
