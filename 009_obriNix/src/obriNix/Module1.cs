@@ -660,16 +660,16 @@ internal partial class Module1
     {
         double* masses = GetMassData(ms);
         int last = *(int*)((nint)ms + 8) - 1;
-        double previousMass = *masses;
-        double previousSpacing = masses[1] - previousMass;
-        for (int index = 1; index < last; index++)
+        double previousMass = masses[1];
+        double previousSpacing = previousMass - *masses;
+        for (int index = 2; index <= last; index++)
         {
             double mass = masses[index];
             double spacing = mass - previousMass;
             double ratio = spacing / previousSpacing;
             if (ratio <= 0.6)
             {
-                int remaining = last - 1 - index;
+                int remaining = last - index;
                 if (remaining >= 1)
                 {
                     bool allSmaller = true;
@@ -685,7 +685,7 @@ internal partial class Module1
             }
             else if (ratio >= 1.6)
             {
-                if (index >= 2 && spacing / (masses[index - 2] - masses[index - 3]) >= 1.6)
+                if (index >= 3 && spacing / (masses[index - 2] - masses[index - 3]) >= 1.6)
                 {
                     return true;
                 }
@@ -739,7 +739,7 @@ internal partial class Module1
             points = points + 1;
             if (delta < minimumDelta)
             {
-                if (delta >= pMass[index] - pMass[index - 1] || delta >= pMass[index + 2] - pMass[index + 1])
+                if ((index > 0 && delta >= pMass[index] - pMass[index - 1]) || delta >= pMass[index + 2] - pMass[index + 1])
                 {
                     minimumDelta = delta;
                 }
