@@ -208,10 +208,9 @@ namespace Agilent.MassSpectrometry.Acquisition
                 else
                 {
                     m_AddedDevices.TryGetValue(Key, out existDeviceInfo);
-                    if ((existDeviceInfo.StoredDataType&StoredDataType) == 1)
+                    if ((existDeviceInfo.StoredDataType&StoredDataType) == StoredDataType)
                     {
                         TraceMe.TracePrint(1, "", "Stored Data Type is the same");
-                        m_bIsDirty=false;
                      }
                     else
                     {
