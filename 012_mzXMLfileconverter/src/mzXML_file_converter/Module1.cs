@@ -574,9 +574,9 @@ internal partial class Module1
 			masses = null;
 		}
 		int lastIndex = *(int*)((byte*)ms + 8) - 1;
-		double previousMass = *masses;
-		double* next = masses + 1;
-		double previousDelta = *next - previousMass;
+		double previousMass = masses[1];
+		double* next = masses + 2;
+		double previousDelta = previousMass - *masses;
 		int index = 1;
 		if (1 < lastIndex)
 		{
@@ -691,7 +691,7 @@ internal partial class Module1
 				fitCount++;
 				if (delta < minDelta)
 				{
-					if (delta >= mass[-1] - mass[-2] || delta >= mass[1] - *mass)
+					if ((position > 0 && delta >= mass[-1] - mass[-2]) || delta >= mass[1] - *mass)
 					{
 						minDelta = delta;
 					}
