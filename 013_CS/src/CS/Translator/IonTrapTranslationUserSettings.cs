@@ -22,7 +22,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 this.OutputFileName = source.OutputFileName;
                 this.DestinationPath = source.DestinationPath;
                 this.AutoGenerateOutputFileName = source.AutoGenerateOutputFileName;
-                this.m_TranslateInPlace = source.IsAbsoluteLocation;
+                this.IsAbsoluteLocation = source.IsAbsoluteLocation;
+                this.m_TranslateInPlace = source.TranslateInPlace;
+                this.m_TranslateNonMSData = source.TranslateNonMSData;
                 this.IonTrapFilesToTranslate = source.IonTrapFilesToTranslate;
                 this.OverwriteFiles = source.OverwriteFiles;
 
