@@ -455,7 +455,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
             for (int row = 0; row < m_FileGrid.Rows.Count; row++)
             {
-                if (Convert.ToString(m_FileGrid.Rows[row].Cells[1].Value, CultureInfo.CurrentUICulture).Equals(fileName))
+                if (m_DataTable.Locale.CompareInfo.Compare(Convert.ToString(m_FileGrid.Rows[row].Cells[1].Value, CultureInfo.CurrentUICulture), fileName, CompareOptions.IgnoreCase | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth) == 0)
                 {
                     return row;
                 }
@@ -478,7 +478,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         {
             for (int i = 0; i < m_DataTable.Rows.Count; i++)
             {
-                if (m_DataTable.Rows[i][1].Equals(fileName))
+                if (m_DataTable.Locale.CompareInfo.Compare(Convert.ToString(m_DataTable.Rows[i][1], CultureInfo.CurrentUICulture), fileName, CompareOptions.IgnoreCase | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth) == 0)
                     return true;
             }
             return false;
