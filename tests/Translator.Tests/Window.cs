@@ -142,13 +142,11 @@ namespace Translator.Tests
             List<string> questions = new List<string>();
             List<Form> answered = new List<Form>();
             System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(Form, "m_WorkerThread");
-            Click("Run");
-            if (stop)
-                Click("Stop");
-            DateTime end = DateTime.Now.AddSeconds(120);
-            while (worker.IsBusy && DateTime.Now < end)
+            // The question is modal on the window's thread, so it is answered from a timer that its loop runs.
+            Timer answerer = new Timer();
+            answerer.Interval = 10;
+            answerer.Tick += delegate
             {
-                Application.DoEvents();
                 foreach (Form open in Application.OpenForms)
                 {
                     OverWriteDialogBox dialog = open as OverWriteDialogBox;
@@ -162,8 +160,18 @@ namespace Translator.Tests
                             ((Button)button).PerformClick();
                     break;
                 }
+            };
+            answerer.Start();
+            Click("Run");
+            if (stop)
+                Click("Stop");
+            DateTime end = DateTime.Now.AddSeconds(120);
+            while (worker.IsBusy && DateTime.Now < end)
+            {
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+            answerer.Stop();
             Assert.False(worker.IsBusy, "the translation did not end");
             Application.DoEvents();
             return questions;

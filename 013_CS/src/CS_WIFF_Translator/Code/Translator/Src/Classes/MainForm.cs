@@ -1813,8 +1813,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         else
                         {
 
-                            OverWriteDialogBox openOverWriteDialogBox = new OverWriteDialogBox(wiffTransUserSettings.OutputFileName);
-                            openOverWriteDialogBox.ShowDialog(this);
+                            OverWriteDialogBox openOverWriteDialogBox = null;
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                openOverWriteDialogBox = new OverWriteDialogBox(wiffTransUserSettings.OutputFileName);
+                                openOverWriteDialogBox.ShowDialog(this);
+                            });
 
                             switch (openOverWriteDialogBox.Result)
                             {
@@ -2017,8 +2021,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             {
                                 strConflict = strConflict + System.IO.Path.DirectorySeparatorChar + "AcqData";
                             }
-                            OverWriteDialogBox openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
-                            openOverWriteDialogBox.ShowDialog(this);
+                            OverWriteDialogBox openOverWriteDialogBox = null;
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
+                                openOverWriteDialogBox.ShowDialog(this);
+                            });
 
                             switch (openOverWriteDialogBox.Result)
                             {
@@ -2221,8 +2229,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         else
                         {
 
-                            OverWriteDialogBox openOverWriteDialogBox = new OverWriteDialogBox(mzXmlUserParams.OutputFileName);
-                            openOverWriteDialogBox.ShowDialog(this);
+                            OverWriteDialogBox openOverWriteDialogBox = null;
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                openOverWriteDialogBox = new OverWriteDialogBox(mzXmlUserParams.OutputFileName);
+                                openOverWriteDialogBox.ShowDialog(this);
+                            });
 
                             switch (openOverWriteDialogBox.Result)
                             {
@@ -2446,8 +2458,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             {
                                 strConflict = strConflict + System.IO.Path.DirectorySeparatorChar + "AcqData";
                             }
-                            OverWriteDialogBox openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
-                            openOverWriteDialogBox.ShowDialog(this);
+                            OverWriteDialogBox openOverWriteDialogBox = null;
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
+                                openOverWriteDialogBox.ShowDialog(this);
+                            });
 
                             switch (openOverWriteDialogBox.Result)
                             {
