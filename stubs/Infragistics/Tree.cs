@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinTree
     }
 
     /// <summary>Child nodes of the tree or of a node.</summary>
-    public class TreeNodesCollection : IEnumerable
+    public class TreeNodesCollection : ICollection
     {
         private readonly UltraTree m_Tree;
         private readonly TreeNodeCollection m_Nodes;
@@ -67,6 +67,15 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         public int Count { get { return m_Nodes.Count; } }
+
+        public bool IsSynchronized { get { return false; } }
+
+        public object SyncRoot { get { return this; } }
+
+        public void CopyTo(Array array, int index)
+        {
+            m_Nodes.CopyTo(array, index);
+        }
 
         public UltraTreeNode this[int index] { get { return (UltraTreeNode)m_Nodes[index]; } }
 

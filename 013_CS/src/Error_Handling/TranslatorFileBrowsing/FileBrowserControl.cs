@@ -415,7 +415,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 isExceptionEncountered = true;
                 m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Tag = true;
 
-                if (m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Key.Equals("Dummy" + m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).FullPath))
+                if (m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes.Count > 0 && m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Key.Equals("Dummy" + m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).FullPath))
                 {
                     m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Remove();
                 }
@@ -426,7 +426,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 isExceptionEncountered = true;
                 m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Tag = true;
 
-                if (m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Key.Equals("Dummy" + m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).FullPath))
+                if (m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes.Count > 0 && m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Key.Equals("Dummy" + m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).FullPath))
                 {
                     m_TreeWiffFiles.GetNodeByKey(searchDir.Substring(0, searchDir.Length - 1)).Nodes[0].Remove();
                 }
@@ -849,7 +849,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             {
                 if (Convert.ToBoolean(node.Tag, CultureInfo.InvariantCulture))
                 {
-                    foreach (UltraTreeNode tempNode in node.Nodes)
+                    foreach (UltraTreeNode tempNode in new ArrayList(node.Nodes))
                     {
                         if (FileType == TranslationFileTypes.WIFF)
                         {
