@@ -13,7 +13,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         private bool m_Option_DestinationLoc = false;
         private string m_DestinationLocation = string.Empty;
         private string m_StrAbsThreshold = Convert.ToString(200,System.Globalization.CultureInfo.CurrentUICulture);
-        private string m_StrPerThreshold = Convert.ToString(0.01, System.Globalization.CultureInfo.CurrentUICulture);
+        private string m_StrPerThreshold = Convert.ToString(0.01, System.Globalization.CultureInfo.InvariantCulture);
         private string m_StrLowRT = Convert.ToString(0, System.Globalization.CultureInfo.CurrentUICulture);
         private string m_StrHighRT = Convert.ToString(1, System.Globalization.CultureInfo.CurrentUICulture);
         private long m_AllowProfile = 1;

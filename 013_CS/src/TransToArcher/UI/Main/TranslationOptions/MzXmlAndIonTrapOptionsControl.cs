@@ -350,11 +350,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             m_ChkBoxAllowPeak.Checked = true;
             m_chkBoxTranslateNonMs.Checked = true;
 
-            m_TxtPctThreshold.Text = Convert.ToString(m_RelativePeakHeightThreshold, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat);
-            m_TxtHighRT.Text = Convert.ToString(m_HighRT, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat);
-            m_TxtAbsThreshold.Text = Convert.ToString(m_AbsolutePeakHeightThreshold, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat);
-            m_TxtLowRT.Text = Convert.ToString(m_LowRT, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat);
-            m_txtMergeScaleFactor.Text = Convert.ToString(m_MergeScaleFactor, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat);
+            m_TxtPctThreshold.Text = Convert.ToString(m_RelativePeakHeightThreshold, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            m_TxtHighRT.Text = Convert.ToString(m_HighRT, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            m_TxtAbsThreshold.Text = Convert.ToString(m_AbsolutePeakHeightThreshold, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            m_TxtLowRT.Text = Convert.ToString(m_LowRT, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            m_txtMergeScaleFactor.Text = Convert.ToString(m_MergeScaleFactor, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             RemoveErrorIcons();
             DelegateTransParamsChangeEvent paramChangeEvent = this.TransParamsChangeEvent;
             EventHelper.FireEventSynchronously(paramChangeEvent, new object[] { this, EventArgs.Empty });
@@ -403,6 +403,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             }
             else if (!ValidateHighRTParam())
             {
+                return false;
+            }
+            else if (Convert.ToDouble(m_TxtHighRT.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) <= Convert.ToDouble(m_TxtLowRT.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat))
+            {
+                m_ErrMesg = string.Format(System.Globalization.CultureInfo.CurrentUICulture, BaseUtilities.GetResourceString("err_LowRTLessThanHigh", true), m_TxtHighRT.Text);
                 return false;
             }
             

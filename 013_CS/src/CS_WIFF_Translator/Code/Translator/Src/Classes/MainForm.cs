@@ -1695,12 +1695,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         mzXmlTransSettings.OverwriteFiles = m_ControlwiffUserOptions.Overwrite;
                         mzXmlTransSettings.TranslateCentroid = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.TranslatePeak);
                         mzXmlTransSettings.TranslateProfile = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.TranslateProfile);
-                        mzXmlTransSettings.AbsolutePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold);
-                        mzXmlTransSettings.RelativePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentPercentageThreshold);
-                        mzXmlTransSettings.LowRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.LowRT);
-                        mzXmlTransSettings.HighRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.HighRT);
+                        mzXmlTransSettings.AbsolutePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold, System.Globalization.CultureInfo.InvariantCulture);
+                        mzXmlTransSettings.RelativePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentPercentageThreshold, System.Globalization.CultureInfo.InvariantCulture);
+                        mzXmlTransSettings.LowRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.LowRT, System.Globalization.CultureInfo.InvariantCulture);
+                        mzXmlTransSettings.HighRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.HighRT, System.Globalization.CultureInfo.InvariantCulture);
                         mzXmlTransSettings.MergeHigherLevel = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeHigherLevel);
-                        mzXmlTransSettings.MergeScaleFactor = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeScaleFactor);
+                        mzXmlTransSettings.MergeScaleFactor = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeScaleFactor, System.Globalization.CultureInfo.InvariantCulture);
 
                         if (!m_CancelTranslation) m_WorkerThread.RunWorkerAsync(mzXmlTransSettings);
                         else
@@ -1719,12 +1719,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         ionTrapTransSettings.TranslateCentroid = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.TranslatePeak);
                         ionTrapTransSettings.TranslateProfile = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.TranslateProfile);
                         ionTrapTransSettings.TranslateNonMSData = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.TranslateNonMs);
-                        ionTrapTransSettings.AbsolutePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold);
-                        ionTrapTransSettings.RelativePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentPercentageThreshold);
-                        ionTrapTransSettings.LowRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.LowRT);
-                        ionTrapTransSettings.HighRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.HighRT);
+                        ionTrapTransSettings.AbsolutePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentAbsoluteThreshold, System.Globalization.CultureInfo.InvariantCulture);
+                        ionTrapTransSettings.RelativePeakHeightThreshold = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.CurrentPercentageThreshold, System.Globalization.CultureInfo.InvariantCulture);
+                        ionTrapTransSettings.LowRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.LowRT, System.Globalization.CultureInfo.InvariantCulture);
+                        ionTrapTransSettings.HighRT = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.HighRT, System.Globalization.CultureInfo.InvariantCulture);
                         ionTrapTransSettings.MergeHigherLevel = System.Convert.ToBoolean(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeHigherLevel);
-                        ionTrapTransSettings.MergeScaleFactor = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeScaleFactor);
+                        ionTrapTransSettings.MergeScaleFactor = System.Convert.ToDouble(m_ControlwiffUserOptions.MzXmlAndIonTrapOptionsControl.MergeScaleFactor, System.Globalization.CultureInfo.InvariantCulture);
 
                         if (!m_CancelTranslation) m_WorkerThread.RunWorkerAsync(ionTrapTransSettings);
                         else
