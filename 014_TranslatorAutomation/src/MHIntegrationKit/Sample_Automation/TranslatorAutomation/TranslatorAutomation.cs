@@ -70,7 +70,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     return false;
                 }
 
-                if (m_DestinationPath == null)
+                if (string.IsNullOrEmpty(m_DestinationPath))
                 {
                     // No destination path provided. Obtain destination path from source path
                     // and set this to destination path.
