@@ -7,7 +7,7 @@ using Xunit;
 namespace Translator.Tests
 {
     /// <summary>
-    /// Translating the checked files from the window (issue 9): per-file status, the overwrite question,
+    /// Translating the checked files from the window: per-file status, the overwrite question,
     /// a failed file, Stop. The ChemStation translation needs the registry value ChemStation
     /// Integration\Home (tools/setup-registry.sh, README).
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace Translator.Tests
 {
     /// <summary>
-    /// The Translator window (issue 8): start, browse, file list, options, settings.
+    /// The Translator window: start, browse, file list, options, settings.
     /// </summary>
     public class WindowTests
     {
