@@ -76,6 +76,25 @@ namespace ChemStation.Tests
             return Load(Path.Combine(AcqData, "sample_info.xml")).SelectSingleNode("//Field[Name='" + name + "']/Value").InnerText;
         }
 
+        /// <summary>A written scan's spectrum: its record in MSScan.bin points at its m/z values, then its abundances, in MSPeak.bin.</summary>
+        private double[] Spectrum(int scan)
+        {
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(AcqData, "MSScan.bin"))))
+            {
+                reader.BaseStream.Seek(28, SeekOrigin.Begin);
+                reader.BaseStream.Seek(reader.ReadInt32() + 132 * scan + 84, SeekOrigin.Begin);
+                long offset = reader.ReadInt64();
+                reader.ReadInt32();
+                double[] values = new double[2 * reader.ReadInt32()];
+                byte[] peaks = File.ReadAllBytes(Path.Combine(AcqData, "MSPeak.bin"));
+                for (int i = 0; i < values.Length; i++)
+                {
+                    values[i] = BitConverter.ToDouble(peaks, (int)offset + 8 * i);
+                }
+                return values;
+            }
+        }
+
         [Fact]
         public void Translate_MSAndLCDotD_WritesScansSignalsDevicesContentsAndSampleInfo()
         {
@@ -94,19 +113,16 @@ namespace ChemStation.Tests
                 int record = reader.ReadInt32();
                 reader.BaseStream.Seek(record + 60, SeekOrigin.Begin);
                 Assert.Equal((int)IonPolarity.Negative, reader.ReadInt32());
-                // each scan's spectrum in MSPeak.bin: the m/z values, then the abundances of the .MS file (doubles)
-                byte[] peaks = File.ReadAllBytes(Path.Combine(AcqData, "MSPeak.bin"));
-                double[][] expected = { new double[] { 150.1, 300.2, 450.3, 1200, 5000, 800 }, new double[] { 151.1, 301.2, 900, 7000 } };
-                for (int scan = 0; scan < expected.Length; scan++)
+            }
+            // each scan's spectrum: the m/z values, then the abundances of the .MS file
+            double[][] expected = { new double[] { 150.1, 300.2, 450.3, 1200, 5000, 800 }, new double[] { 151.1, 301.2, 900, 7000 } };
+            for (int scan = 0; scan < expected.Length; scan++)
+            {
+                double[] spectrum = Spectrum(scan);
+                Assert.Equal(expected[scan].Length, spectrum.Length);
+                for (int i = 0; i < expected[scan].Length; i++)
                 {
-                    reader.BaseStream.Seek(record + 132 * scan + 84, SeekOrigin.Begin);
-                    long offset = reader.ReadInt64();
-                    reader.ReadInt32();
-                    Assert.Equal(expected[scan].Length, 2 * reader.ReadInt32());
-                    for (int i = 0; i < expected[scan].Length; i++)
-                    {
-                        Assert.Equal(expected[scan][i], BitConverter.ToDouble(peaks, (int)offset + 8 * i), 4);
-                    }
+                    Assert.Equal(expected[scan][i], spectrum[i], 4);
                 }
             }
             foreach (string file in new[] { "DAD1.cd", "DAD1.sd", "BinPump1.cd" })
@@ -142,17 +158,10 @@ namespace ChemStation.Tests
 
             Translate(false);
 
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(AcqData, "MSScan.bin"))))
-            {
-                reader.BaseStream.Seek(28, SeekOrigin.Begin);
-                reader.BaseStream.Seek(reader.ReadInt32() + 84, SeekOrigin.Begin);
-                byte[] peaks = File.ReadAllBytes(Path.Combine(AcqData, "MSPeak.bin"));
-                int offset = (int)reader.ReadInt64();
-                double[] mz = { BitConverter.ToDouble(peaks, offset), BitConverter.ToDouble(peaks, offset + 8), BitConverter.ToDouble(peaks, offset + 16) };
-                Assert.True(mz[0] < mz[1] && mz[1] < mz[0] + 1e-9, string.Join(" ", mz));
-                Assert.Equal(150.5, mz[2], 4);
-                Assert.Equal(0, BitConverter.ToDouble(peaks, offset + 32));
-            }
+            double[] spectrum = Spectrum(0);
+            Assert.True(spectrum[0] < spectrum[1] && spectrum[1] < spectrum[0] + 1e-9, string.Join(" ", spectrum));
+            Assert.Equal(150.5, spectrum[2], 4);
+            Assert.Equal(0, spectrum[4]);
         }
 
         [Fact]
