@@ -1219,6 +1219,21 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         }
 
         /*--------------------------------------------------------------------
+        AskOverwrite(..) shows the overwrite question for an existing data
+        file on the window's thread and returns the answer. 
+        --------------------------------------------------------------------*/
+        private int AskOverwrite(string fileName)
+        {
+            OverWriteDialogBox openOverWriteDialogBox = null;
+            this.Invoke((MethodInvoker)delegate
+            {
+                openOverWriteDialogBox = new OverWriteDialogBox(fileName);
+                openOverWriteDialogBox.ShowDialog(this);
+            });
+            return openOverWriteDialogBox.Result;
+        }
+
+        /*--------------------------------------------------------------------
         OnWorkerThreadStarted(..) is the delegate for starting the worker 
         thread to translate the queued files. 
         --------------------------------------------------------------------*/
@@ -1813,14 +1828,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         else
                         {
 
-                            OverWriteDialogBox openOverWriteDialogBox = null;
-                            this.Invoke((MethodInvoker)delegate
-                            {
-                                openOverWriteDialogBox = new OverWriteDialogBox(wiffTransUserSettings.OutputFileName);
-                                openOverWriteDialogBox.ShowDialog(this);
-                            });
-
-                            switch (openOverWriteDialogBox.Result)
+                            switch (AskOverwrite(wiffTransUserSettings.OutputFileName))
                             {
                                 case OverWriteResult.YES:
                                     isAllToAll = false;
@@ -2021,14 +2029,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             {
                                 strConflict = strConflict + System.IO.Path.DirectorySeparatorChar + "AcqData";
                             }
-                            OverWriteDialogBox openOverWriteDialogBox = null;
-                            this.Invoke((MethodInvoker)delegate
-                            {
-                                openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
-                                openOverWriteDialogBox.ShowDialog(this);
-                            });
-
-                            switch (openOverWriteDialogBox.Result)
+                            switch (AskOverwrite(strConflict))
                             {
                                 case OverWriteResult.YES:
                                     isAllToAll = false;
@@ -2229,14 +2230,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         else
                         {
 
-                            OverWriteDialogBox openOverWriteDialogBox = null;
-                            this.Invoke((MethodInvoker)delegate
-                            {
-                                openOverWriteDialogBox = new OverWriteDialogBox(mzXmlUserParams.OutputFileName);
-                                openOverWriteDialogBox.ShowDialog(this);
-                            });
-
-                            switch (openOverWriteDialogBox.Result)
+                            switch (AskOverwrite(mzXmlUserParams.OutputFileName))
                             {
                                 case OverWriteResult.YES:
                                     isAllToAll = false;
@@ -2458,14 +2452,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             {
                                 strConflict = strConflict + System.IO.Path.DirectorySeparatorChar + "AcqData";
                             }
-                            OverWriteDialogBox openOverWriteDialogBox = null;
-                            this.Invoke((MethodInvoker)delegate
-                            {
-                                openOverWriteDialogBox = new OverWriteDialogBox(strConflict);
-                                openOverWriteDialogBox.ShowDialog(this);
-                            });
-
-                            switch (openOverWriteDialogBox.Result)
+                            switch (AskOverwrite(strConflict))
                             {
                                 case OverWriteResult.YES:
                                     isAllToAll = false;
