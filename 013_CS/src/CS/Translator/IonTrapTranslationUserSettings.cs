@@ -26,6 +26,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 this.m_TranslateInPlace = source.TranslateInPlace;
                 this.m_TranslateNonMSData = source.TranslateNonMSData;
                 this.IonTrapFilesToTranslate = source.IonTrapFilesToTranslate;
+                this.MzXmlFilesToTranslate = source.MzXmlFilesToTranslate;
                 this.OverwriteFiles = source.OverwriteFiles;
 
                 // mzXML specific
