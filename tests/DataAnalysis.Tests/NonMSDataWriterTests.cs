@@ -138,6 +138,31 @@ namespace DataAnalysis.Tests
         }
 
         [Fact]
+        public void WriteSignal_DeviceAlreadyInDevicesXml_KeepsTheFilesDeviceId()
+        {
+            BeginStoring();
+            File.WriteAllText(Path.Combine(m_AcqData, "Devices.xml"), "<Devices><Version>1</Version><Device DeviceID=\"1\"><Name>DAD</Name>"
+                + "<ModelNumber>G1315B</ModelNumber><OrdinalNumber>1</OrdinalNumber><SerialNumber>DE123</SerialNumber><Type>20</Type>"
+                + "<StoredDataType>4</StoredDataType><Delay>0</Delay><Vendor>1</Vendor></Device></Devices>");
+            IBaseNonMSDataWriter nonMS = m_Writer;
+            nonMS.BeginWritingNonMSDataForDevice(Dad());
+            nonMS.AddSignal("DAD1 A", "Sig=254,4", 0.0, 0.5, "mAU", new double[] { 1, 2, 3 });
+            nonMS.EndWritingNonMSDataForDevice();
+            ((IBaseDataWriter)m_Writer).EndStoringData();
+
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(m_AcqData, "DAD1.cd"))))
+            {
+                reader.BaseStream.Seek(4 + 64 + 4, SeekOrigin.Begin);
+                Assert.Equal(1, reader.ReadInt32());    // device id
+            }
+            XmlDocument devices = new XmlDocument();
+            devices.Load(Path.Combine(m_AcqData, "Devices.xml"));
+            XmlNodeList deviceNodes = devices.SelectNodes("//Devices/Device");
+            Assert.Equal(1, deviceNodes.Count);
+            Assert.Equal("5", deviceNodes[0]["StoredDataType"].InnerText);   // spectra 4 | signals 1
+        }
+
+        [Fact]
         public void NonMSCalls_OutOfOrder_ThrowInvalidOperation()
         {
             IBaseNonMSDataWriter nonMS = m_Writer;

@@ -411,7 +411,7 @@ namespace Agilent.MassSpectrometry.Acquisition
         /// <remarks>
         /// This function will validate the Devices.xml file version against the 
         /// expected version number. Once the version is validated, it will count
-        /// the devices in the Devices.xml file
+        /// the devices in the Devices.xml file and keep each under its device ID
         /// </remarks>
         /// <exception cref="System.ArgumentNullException">
         ///    If devicesFileName is null or empty string 
@@ -460,10 +460,17 @@ namespace Agilent.MassSpectrometry.Acquisition
                 }
 
                 XPathNodeIterator nodes = deviceNav.Select("//Devices//Device");
-                /* Count the existing devices */
+                /* Count the existing devices, each kept under the ID the file gives it */
                 while (nodes.MoveNext())
                 {
                     m_DevicesCount++;
+                    XPathNavigator device = nodes.Current;
+                    DeviceInfo existDeviceInfo = new DeviceInfo(XmlConvert.ToInt32(device.GetAttribute("DeviceID", String.Empty)),
+                        device.SelectSingleNode("Name").Value, device.SelectSingleNode("ModelNumber").Value,
+                        device.SelectSingleNode("OrdinalNumber").ValueAsInt, device.SelectSingleNode("SerialNumber").Value,
+                        device.SelectSingleNode("Type").ValueAsInt, device.SelectSingleNode("StoredDataType").ValueAsInt,
+                        device.SelectSingleNode("Delay").ValueAsDouble, device.SelectSingleNode("Vendor").ValueAsInt);
+                    m_AddedDevices[existDeviceInfo.Name + existDeviceInfo.OrdinalNumber.ToString()] = existDeviceInfo;
                 }
             }
             catch (Exception e)
